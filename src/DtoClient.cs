@@ -11,7 +11,6 @@ using ASL.Services.Services.DowntimeOccasion;
 using ASL.Services.Services.OrderCs;
 using Asl.Client.Auth;
 using ASLClient.Mapper;
-using Logging;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.Data.Entities;
 

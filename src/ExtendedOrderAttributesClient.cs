@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ASL.Client;
 using ASL.Services.Services.OrderCs;
-using Logging;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Extensions;
 using BRATAFEN.Data.Entities;
+using CSValue = BRATAFEN.BL.Common.Classes.CSValue;
 
 namespace ASLClient
 {

@@ -22,6 +22,7 @@ using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Classes.Dependency;
 using BRATAFEN.BL.Common.Extensions;
 using Polly;
+using TimeSpan = System.TimeSpan;
 
 namespace ASLClient {
     public class InfoBarClient : BaseClient, IChildLifetimeInstance {

@@ -6,7 +6,6 @@ using ASL.Services.Services.OEE;
 using ASLClient.Mapper;
 using Asl.Client.Auth;
 using ASL.Services.Services.DowntimeType;
-using ASL.Services.Services.ProdPlaceMachineState;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Extensions;
 // ReSharper disable PossibleMultipleEnumeration

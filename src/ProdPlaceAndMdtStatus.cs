@@ -1,5 +1,4 @@
 using System.Linq;
-using ASL.Services.Services.ProdPlaceMachineState;
 using BRATAFEN.BL.Common.Classes;
 using System.Collections.Generic;
 using ASL.Client;

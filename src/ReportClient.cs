@@ -31,6 +31,8 @@ using ASLClient.Mapper;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Classes.Report;
 using BRATAFEN.BL.Common.Extensions;
+using OrderStatisticsField = ASL.Services.Services.OverallStatistics.OrderStatisticsField;
+using PeriodType = ASL.Services.Services.OperatorTask.TaskHistory.PeriodType;
 
 namespace ASLClient
 {

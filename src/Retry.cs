@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using ASL.Client;
+using Polly;
 using BRATAFEN.BL.Common.Classes;
 
 namespace ASLClient

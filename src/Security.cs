@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using ASL.Abstract.ExtensionMethods;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Classes.Dependency;
 using ASL.Client;
@@ -9,6 +8,7 @@ using ASL.Client.Auth;
 using ASL.Services.Services.ProductionPlace;
 using System.Net.Security;
 using Asl.Client.Auth;
+using ProdPlace = ASL.Services.Services.ProductionPlace.ProdPlace;
 
 namespace ASLClient
 {

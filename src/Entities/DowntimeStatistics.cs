@@ -1,5 +1,4 @@
 using System;
-using ASL.Services.Services.Enums;
 
 namespace ASLClient.Entities
 {

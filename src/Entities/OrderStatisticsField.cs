@@ -1,20 +1,12 @@
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using ASL.Abstract.Resolution;
 using ASL.Services;
-using ASL.Services.Dto;
-using ASL.Services.Queries.Dto;
-using ASL.Services.Queries.ServiceData;
-using ASL.Services.TimeCalculation.CycleTimeInfo;
-using ASL.Services.TimeCalculation.TimeCalculation;
 using BRATAFEN.BL.Common.Extensions;
 using ASL.Services.Services;
 using ASL.Services.Services.OEE;
 using ASL.Services.Services.OverallStatistics;
 using BRATAFEN.Data.Entities;
 using ASLClient.Entities;
-using BRATAFEN.Data.Common;
-using BRATAFEN.Data.Helper;
 using static BRATAFEN.BL.Common.Extensions.ExceptionUtils;
 
 namespace ASLClient.Entities

@@ -1,6 +1,5 @@
 using ASL.Services;
 using ASL.Services.Services.OverallStatistics;
-using ASL.Services.Services.Scraps;
 using Translation;
 
 

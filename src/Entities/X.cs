@@ -1,14 +1,7 @@
 using ASL.Services;
 using ASL.Services.Services;
-using ASL.Services.Services.Article;
-using ASL.Services.Services.Department;
-using ASL.Services.Services.Order;
 using ASL.Services.Services.OverallStatistics;
-using ASL.Services.Services.OverallStatistics.Productivity;
 using BRATAFEN.Data.Entities;
-using ASLClient.DtoArticle;
-using ASLClient.DtoDepartment;
-using ASLClient.DtoOrder;
 using ASLClient.Entities;
 using Translation;
 

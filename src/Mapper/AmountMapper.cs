@@ -5,7 +5,6 @@ using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Extensions;
 using System.Linq;
 using System.Collections.Generic;
-using BRATAFEN.BL.Common.Manager;
 using ASL.Client.Amount;
 using ASL.Services.Services.Amount;
 
@@ -15,7 +14,7 @@ namespace ASLClient.Mapper
   /// Maps the various service amount shapes into Amount and can total several amounts for one
   /// machine.
   /// </summary>
-  public class AmountMapper
+  public static class AmountMapper
   {
     /// <summary>
     /// systemUnits is supplied by the caller because the service amount does not carry it.
@@ -40,7 +39,7 @@ namespace ASLClient.Mapper
       return null;
     }
 
-    public static List<Amount> Map(IEnumerable<ASL.Client.Amount.FactoryDivisionAmountWithGoal> list, string systemUnits)
+    public static List<Amount> Map(this IEnumerable<ASL.Client.Amount.FactoryDivisionAmountWithGoal> list, string systemUnits)
     {
       if (list == null) return null;
       return list.MapList(asl => Map(asl, systemUnits));
@@ -68,7 +67,7 @@ namespace ASLClient.Mapper
       return null;
     }
 
-    public static List<Amount> Map(IEnumerable<ASL.Client.Amount.FactoryDivisionAmountOeeWithGoal> list, string systemUnits)
+    public static List<Amount> Map(this IEnumerable<ASL.Client.Amount.FactoryDivisionAmountOeeWithGoal> list, string systemUnits)
     {
       if (list == null) return null;
       return list.MapList(asl => Map(asl, systemUnits));

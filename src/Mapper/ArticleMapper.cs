@@ -36,7 +36,7 @@ namespace ASLClient.Mapper
             return toReturn;
         }
 
-        public static Article Map(ArticleDetailedDTO aslArticle)
+        public static Article Map(this ArticleDetailedDTO aslArticle)
         {
             if (aslArticle == null) return null;
 
@@ -68,7 +68,7 @@ namespace ASLClient.Mapper
 
 
 
-        public static List<Article> Map(IEnumerable<ArticleDetailedDTO> list)
+        public static List<Article> Map(this IEnumerable<ArticleDetailedDTO> list)
         {
             if(list == null) return null;
             return list.MapList(Map);
@@ -105,7 +105,7 @@ namespace ASLClient.Mapper
             return toReturn;
         }
 
-        internal static List<Article> Map(List<OverridenArticleDTO> list)
+        internal static List<Article> Map(this List<OverridenArticleDTO> list)
         {
             if (list == null) return null;
             return list.MapList(Map);
@@ -145,7 +145,7 @@ namespace ASLClient.Mapper
             return toReturn;
         }
 
-        internal static List<ArticleDetailedDTO> MapToAsl(IEnumerable<Article> list)
+        internal static List<ArticleDetailedDTO> MapToAsl(this IEnumerable<Article> list)
         {
             if (list == null) return null;
             return list.MapList(MapToAsl);

@@ -117,7 +117,7 @@ namespace ASLClient.Mapper
         /// A null list gives null; each element goes through Map, so a null element comes out as a
         /// null entry.
         /// </summary>
-        public static List<ArticleStat> Map(IEnumerable<ArticleStatistics> list)
+        public static List<ArticleStat> Map(this IEnumerable<ArticleStatistics> list)
         {
             if (list == null) return null;
 

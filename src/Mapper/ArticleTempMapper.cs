@@ -12,7 +12,7 @@ namespace ASLClient.Mapper
     /// </summary>
     public static class ArticleImportOptionsMapper
     {
-        public static openASL.ArticleImportOptions MapToAsl(ArticleImportOptions options)
+        public static openASL.ArticleImportOptions MapToAsl(this ArticleImportOptions options)
         {
             if (options == null) return null;
             
@@ -46,13 +46,13 @@ namespace ASLClient.Mapper
             {
                 Article = ArticleMapper.Map(asl.Article),
                 ArticleFaultyFields = asl.ArticleFaultyFields.MapList<openASL.ArticleField, BRATAFEN.BL.Common.Classes.ArticleField>(field => field),
-                ArticleSuccess = asl.ArticleSuccess,
-                Operation = asl.Operation,
+                ArticleSuccess = (SuccessState)asl.ArticleSuccess,
+                Operation = (OperationType)asl.Operation,
                 RowsAffected = asl.RowsAffected
             };
         }
 
-        public static List<ArticleImportResult> Map(IEnumerable<openASL.ArticleImportResultDTO> list)
+        public static List<ArticleImportResult> Map(this IEnumerable<openASL.ArticleImportResultDTO> list)
         {
             if (list == null) return null;
 

@@ -3,10 +3,7 @@ using NodaTime;
 using BRATAFEN.BL.Common;
 using BRATAFEN.BL.Common.Extensions;
 using System.Collections.Generic;
-using BRATAFEN.BL.Common.Manager;
-using DownTime = BRATAFEN.BL.Common.DowntimeOccasion;
 using ASLDT = ASL.Services.Services.DowntimeOccasion;
-using StaticDtTypeGroupId = BRATAFEN.BL.Common.Classes.StaticDtTypeGroupId;
 using BRATAFEN.BL.Common.Classes;
 using ASL.Abstract.Entities;
 using ASLClient.Entities;
@@ -41,7 +38,7 @@ namespace ASLClient.Mapper
           CS6 = asl.CS6,
           Department_Id = asl.Department_Id,
           Description = asl.Description,
-          DivisionType = asl.DivisionType,
+          DivisionType = (ASLClient.Entities.FactoryDivision)asl.DivisionType,
           DowntimeTotal = asl.DowntimeTotal,
           DowntimeWithinSpecifiedPeriod = asl.DowntimeWithinSpecifiedPeriod,
           DTOccasion_Id = asl.DTOccasion_Id,
@@ -77,7 +74,7 @@ namespace ASLClient.Mapper
     /// The list overload returns null for a null input. The downtime type mappers return an empty
     /// list instead, so callers cannot treat the two alike.
     /// </summary>
-    public static List<DowntimeStatistics> Map(IEnumerable<ASLDT.DowntimeStatisticsDTO> list)
+    public static List<DowntimeStatistics> Map(this IEnumerable<ASLDT.DowntimeStatisticsDTO> list)
     {
       if (list == null)
         return null;

@@ -80,12 +80,12 @@ namespace ASLClient.Mapper
         /// <summary>
         /// A null sequence yields null rather than an empty list.
         /// </summary>
-        public static List<DowntimeTypeStat> Map (IEnumerable<DowntimeTypeDTO> aslDTTypes)
+        public static List<DowntimeTypeStat> Map (this IEnumerable<DowntimeTypeDTO> aslDTTypes)
         {
             return aslDTTypes?.MapList(Map);
         }
 
-        public static List<DowntimeTypeStat> Map(IEnumerable<FactoryDivisionDowntimeType> list)
+        public static List<DowntimeTypeStat> Map(this IEnumerable<FactoryDivisionDowntimeType> list)
         {
             return list?.MapList(Map);
         }

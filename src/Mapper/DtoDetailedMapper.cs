@@ -55,7 +55,7 @@ namespace ASLClient.Mapper
 			}
 			: null;
 
-		public static List<DtoDetailed> Map(List<DowntimeOccasionDetailedDTO> dtos) =>
+		public static List<DtoDetailed> Map(this List<DowntimeOccasionDetailedDTO> dtos) =>
 			dtos?.Select(Map).ToList() ?? new List<DtoDetailed>();
 	}
 }

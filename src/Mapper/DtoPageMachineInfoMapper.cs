@@ -1,4 +1,3 @@
-using ASLClient.Extensions;
 using ASL.Services.Services.ChangeOver;
 using ASL.Services.Services.OEE;
 using ASL.Services.Services.OrderCs;

@@ -3,7 +3,6 @@ using NodaTime;
 using BRATAFEN.BL.Common;
 using BRATAFEN.BL.Common.Classes;
 using BRATAFEN.BL.Common.Extensions;
-using BRATAFEN.BL.Common.FactoryStructure;
 using System.Collections.Generic;
 using ASLDT = ASL.Services.Services.DowntimeOccasion;
 using ASLNode = ASL.Services.Services.FactoryStructure;
@@ -20,7 +19,7 @@ namespace ASLClient.Mapper
     /// Null input yields null. Overload resolution on the element type picks the per-level mapper.
     /// </summary>
     public static System.Collections.Generic.List<BRATAFEN.BL.Common.Classes.SiteNode> Map(
-            System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.SiteNode> nodes)
+            this System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.SiteNode> nodes)
     {
       return nodes?.MapList(Map);
     }

@@ -29,6 +29,6 @@ namespace ASLClient.Mapper
 		/// The null check in front of MapList means null input here returns null, not an empty
 		/// list.
 		/// </summary>
-		public static List<LogBookNotes> Map(IEnumerable<LogBookNoteStatus> list, int prodPlaceId = 0) => list?.MapList(asl => Map(asl, prodPlaceId));
+		public static List<LogBookNotes> Map(this IEnumerable<LogBookNoteStatus> list, int prodPlaceId = 0) => list?.MapList(asl => Map(asl, prodPlaceId));
 	}
 }

@@ -32,6 +32,6 @@ namespace ASLClient.Mapper
 		/// <summary>
 		/// The null check in front of MapList means null input gives null, not an empty list.
 		/// </summary>
-		public static List<MeanTime> Map(IEnumerable<FactoryDivisionMeanTime> list) => list?.MapList(Map);
+		public static List<MeanTime> Map(this IEnumerable<FactoryDivisionMeanTime> list) => list?.MapList(Map);
 	}
 }

@@ -11,7 +11,7 @@ namespace ASLClient.Mapper
 			{
 				Color = asl.Color,
 				Description = asl.Description,
-				EntityType = asl.EntityType,
+				EntityType = (EntityType)asl.EntityType,
 				Id = asl.Id,
 				LocalizedName = asl.LocalizedName,
 				Name = asl.Name,
@@ -22,6 +22,6 @@ namespace ASLClient.Mapper
 		/// <summary>
 		/// The null check in front of MapList means null input gives null, not an empty list.
 		/// </summary>
-		public static List<NameEntity> Map(IEnumerable<NameDTO> list) => list?.MapList(Map);
+		public static List<NameEntity> Map(this IEnumerable<NameDTO> list) => list?.MapList(Map);
 	}
 }

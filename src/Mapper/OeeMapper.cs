@@ -67,7 +67,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<oeeClient> Map(IEnumerable<OEEDTO> oeeData)
+        public static List<oeeClient> Map(this IEnumerable<OEEDTO> oeeData)
         {
             // A null sequence gives null, not an empty list, so callers must check for null.
             if (oeeData == null)
@@ -128,7 +128,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<oeeClient> Map(IEnumerable<FactoryDivisionOee> oeeData)
+        public static List<oeeClient> Map(this IEnumerable<FactoryDivisionOee> oeeData)
         {
             if (oeeData == null)
                 return null;
@@ -140,7 +140,7 @@ namespace ASLClient.Mapper
         /// Detailed history records carry no IEE. IEE is set to 0 rather than null, so Aggregate
         /// weights it in as a real zero.
         /// </summary>
-        public static oeeClient Map(OeeHistoryDetailedDto oeeData)
+        public static oeeClient Map(this OeeHistoryDetailedDto oeeData)
         {
             if (oeeData != null)
             {

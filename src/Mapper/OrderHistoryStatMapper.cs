@@ -12,7 +12,7 @@ namespace ASLClient.Mapper
     /// </summary>
     public static class OrderHistoryStatMapper
     {
-        public static OrderHistoryStat Map(OrderHistoryStatistics aslOrder)
+        public static OrderHistoryStat Map(this OrderHistoryStatistics aslOrder)
         {
             if (aslOrder != null)
             {

@@ -50,7 +50,7 @@ namespace ASLClient.Mapper
         /// A null sequence gives an empty list instead of null, matching the detailed mapper, so
         /// callers can loop over the result directly.
         /// </summary>
-        public static List<OrderSimple> Map(IEnumerable<OrderInfoDTO> orders)
+        public static List<OrderSimple> Map(this IEnumerable<OrderInfoDTO> orders)
         {
             var orderList = orders?.Select(Map).ToList();
             return orderList ?? new List<OrderSimple>();

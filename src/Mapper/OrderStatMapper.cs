@@ -23,7 +23,7 @@ namespace ASLClient.Mapper
         /// <returns>
         /// The <see cref="OrderStat"/>.
         /// </returns>
-        public static OrderStat Map(OrderStatistics order, int timeUnitCoeff)
+        public static OrderStat Map(OrderStatistics order, int timeUnitCoeff = 1)
         {
             // A null record maps to null rather than to an empty stat, so callers must check the
             // result before using it.
@@ -206,7 +206,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// Maps a sequence, using the same timeUnitCoeff for every element.
         /// </summary>
-        public static List<OrderStat> Map(IEnumerable<OrderStatistics> list, int timeUnitCoeff)
+        public static List<OrderStat> Map(this IEnumerable<OrderStatistics> list, int timeUnitCoeff = 1)
         {
             // A null sequence gives null, not an empty list.
             if (list == null) return null;

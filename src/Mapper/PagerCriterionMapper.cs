@@ -16,7 +16,7 @@ namespace ASLClient.Mapper
         /// <returns>
         /// The <see cref="PagerCriterion"/>.
         /// </returns>
-        public static PagerCriterion MapToAsl(BRATAFEN.BL.Common.Classes.PagerCriterion crit)
+        public static PagerCriterion MapToAsl(this BRATAFEN.BL.Common.Classes.PagerCriterion crit)
         {
             // A null criterion maps to null rather than to default paging.
             if (crit != null)

@@ -58,7 +58,7 @@ namespace ASLClient.Mapper
         /// <returns>
         /// The <see cref="List{T}"/>.
         /// </returns>
-        public static List<BRATAFEN.BL.Common.Classes.ProdPlace> Map(IEnumerable<ProdPlace> list)
+        public static List<BRATAFEN.BL.Common.Classes.ProdPlace> Map(this IEnumerable<ProdPlace> list)
         {
             // A null list gives null, not an empty list. Each element goes through Map above,
             // which returns null for a null element.

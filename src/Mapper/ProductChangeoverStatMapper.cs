@@ -34,7 +34,7 @@ namespace ASLClient.Mapper
             return result;
         }
 
-        public static List<ProductChangeoverStat> Map(IEnumerable<ProductChangeoverStatistics> list)
+        public static List<ProductChangeoverStat> Map(this IEnumerable<ProductChangeoverStatistics> list)
         {
             if (list == null) { return null; }
             return list.MapList(Map);

@@ -27,7 +27,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<RealProductionTime> Map(IEnumerable<FactoryDivisionProdutionTime> list)
+        public static List<RealProductionTime> Map(this IEnumerable<FactoryDivisionProdutionTime> list)
         {
             if (list == null) return null;
             return list.MapList(Map);
@@ -36,7 +36,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// History records carry no machine id, so machine_Id keeps its default.
         /// </summary>
-        public static RealProductionTime Map(ProductionTimeHistoryDto realProdTimeASL)
+        public static RealProductionTime Map(this ProductionTimeHistoryDto realProdTimeASL)
         {
             if (realProdTimeASL != null)
             {

@@ -30,7 +30,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<ScrapByArticle> Map(IEnumerable<ASL.Services.Services.ScrapType.ScrapByArticle> list)
+        public static List<ScrapByArticle> Map(this IEnumerable<ASL.Services.Services.ScrapType.ScrapByArticle> list)
         {
             if (list == null) return null;
             return list.MapList(Map);

@@ -30,7 +30,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// A null list maps to null, not an empty list.
         /// </summary>
-        public static List<ScrapStatistics> Map(IEnumerable<ScrapStatisticsDTO> list)
+        public static List<ScrapStatistics> Map(this IEnumerable<ScrapStatisticsDTO> list)
         {
             if (list == null) return null;
             return list.MapList(Map);

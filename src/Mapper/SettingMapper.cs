@@ -28,7 +28,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// The list is passed on without a null check.
         /// </summary>
-        public static List<Setting> Map(IEnumerable<SettingDTO> list)
+        public static List<Setting> Map(this IEnumerable<SettingDTO> list)
         {
             return list.MapList(Map);
         }

@@ -13,7 +13,7 @@ namespace ASLClient.Mapper
     /// </summary>
     public static class ShiftStatMapper
     {
-        public static ShiftStat Map(ShiftHistoryStatistics aslShiftInfo)
+        public static ShiftStat Map(this ShiftHistoryStatistics aslShiftInfo)
         {
             if (aslShiftInfo != null)
             {
@@ -41,7 +41,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// Team history has no shift times, so StartTime and EndTime keep their defaults.
         /// </summary>
-        public static ShiftStat Map(TeamHistoryStatistics aslTeamInfo)
+        public static ShiftStat Map(this TeamHistoryStatistics aslTeamInfo)
         {
             if (aslTeamInfo != null)
             {

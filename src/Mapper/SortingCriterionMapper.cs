@@ -10,7 +10,7 @@ namespace ASLClient.Mapper
         /// <summary>
         /// Null maps to null; the field, culture and order are copied unchanged.
         /// </summary>
-        public static ASL.Services.Articles.Filter.SortingCriterion<ASL.Services.Articles.ArticleField> MapToAsl(SortingCriterion<ArticleField> crit)
+        public static ASL.Services.Articles.Filter.SortingCriterion<ASL.Services.Articles.ArticleField> MapToAsl(this SortingCriterion<ArticleField> crit)
         {
             if (crit != null)
             {

@@ -42,7 +42,7 @@ namespace ASLClient.Mapper
         /// </summary>
         public static List<Speed> Map(IEnumerable<SpeedDTO> list) { return list.MapList(Map); }
 
-        public static Speed Map(SpeedWithGoalDTO aslSpeed)
+        public static Speed Map(this SpeedWithGoalDTO aslSpeed)
         {
             if (aslSpeed == null) return null;
             return new Speed()
@@ -68,7 +68,7 @@ namespace ASLClient.Mapper
         /// The history record has nullable speed, cycle and goal values; a missing one becomes zero
         /// seconds or zero units, so zero cannot be told apart from absent.
         /// </summary>
-        public static Speed Map(SpeedWithGoalHistoryDto aslSpeed)
+        public static Speed Map(this SpeedWithGoalHistoryDto aslSpeed)
         {
             if (aslSpeed == null) return null;
             return new Speed()
@@ -114,6 +114,6 @@ namespace ASLClient.Mapper
             };
         }
 
-        public static List<Speed> Map(IEnumerable<FactoryDivisionSpeedWithGoal> list) { return list.MapList(Map); }
+        public static List<Speed> Map(this IEnumerable<FactoryDivisionSpeedWithGoal> list) { return list.MapList(Map); }
     }
 }

@@ -51,7 +51,7 @@ namespace BRATAFEN.BL.Common.Classes
             return list.MapList(Map);
         }
 
-        public static List<ChangeOverTime> Map(IEnumerable<FactoryDivisionChangeOverTime> list)
+        public static List<ChangeOverTime> Map(this IEnumerable<FactoryDivisionChangeOverTime> list)
         {
             return list.MapList(Map);
         }

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace BRATAFEN.BL.Common.Classes
+{
+    /// <summary>
+    /// An operator station of the factory structure; its children are production places.
+    /// </summary>
+    public class OperatorStationNode
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Type { get; set; }
+        public int? SortOrderNo { get; set; }
+        public string TimeZone { get; set; }
+        public string TimeZoneId { get; set; }
+        public int UtcOffsetSeconds { get; set; }
+        public List<ProdplaceNode> Children { get; set; }
+    }
+}
