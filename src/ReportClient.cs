@@ -778,7 +778,7 @@ namespace ASLClient
         {
             return ordersList ??=
                 aslData.Get(() =>
-                        new OrderInfoClient(this.aslUrl, this.prodplacesStr, MAX_AGE_SECS)).Map();
+                        new OrderInfoClient(this.aslUrl, this.prodplacesStr, MAX_AGE_SECS))?.Map();
         }
 
         public List<Oee> GetOee(EntityType machineType = EntityType.Prodplace)

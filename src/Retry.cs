@@ -45,13 +45,17 @@ namespace ASLClient
         /// ServiceResponse&lt;T&gt;. A final unsuccessful response is still returned.
         /// </summary>
         internal static ASL.Abstract.ServiceResponse<T> Get<T>(ASLClientBase<T> client)
-            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Get()))?.Result?.Response as ASL.Abstract.ServiceResponse<T>;
+            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Get())).Outcome() as ASL.Abstract.ServiceResponse<T>;
 
         internal static ASL.Abstract.ServiceResponse<T> Get<T>(ASLClientBase<T> client, string language)
-            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Get(language)))?.Result?.Response as ASL.Abstract.ServiceResponse<T>;
+            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Get(language))).Outcome() as ASL.Abstract.ServiceResponse<T>;
 
         internal static ASL.Abstract.ServiceResponse<T> Post<T>(ASLClientBase<T> client)
-            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Post()))?.Result?.Response as ASL.Abstract.ServiceResponse<T>;
+            => RetryPolicy.ExecuteAndCapture(() => new ResultWithClient(client, client.Post())).Outcome() as ASL.Abstract.ServiceResponse<T>;
+
+        /// <summary>Polly keeps a final handled (unsuccessful) response apart from a successful result.</summary>
+        private static ASL.Abstract.Response Outcome(this PolicyResult<ResultWithClient> result)
+            => (result.Result ?? result.FinalHandledResult)?.Response;
 
         /// <summary>
         /// This returns immediately. The callback runs on a thread-pool thread and may receive
@@ -62,7 +66,7 @@ namespace ASLClient
             {
                 var response = RetryPolicy
                         .ExecuteAndCapture(() => new ResultWithClient(client, client.Get()))
-                        ?.Result?.Response
+                        .Outcome()
                     as ASL.Abstract.ServiceResponse<T>;
                 registerResult(response);
             });

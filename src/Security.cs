@@ -34,7 +34,7 @@ namespace ASLClient
             aslClientCredentials = new AslClientCredentials(identityConfigForOt.ClientId, identityConfigForOt.ClientSecret, identityConfig.Scope);
             // The field is static, so the latest instance's limits apply to every instance's
             // AllowTsl.
-            _concurrentConnectionLimit = concurrentConnectionLimit;
+            _concurrentConnectionLimit = concurrentConnectionLimit ?? new AslConcurrentConnectionLimit();
             tokenStorage = new AslClientTokenStorage();
             aslAuth = new AslClientAuth(identityConfig.IdentityServerUrl, aslClientCredentials, tokenStorage);
         }

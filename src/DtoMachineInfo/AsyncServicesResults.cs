@@ -252,7 +252,7 @@ namespace ASLClient.DtoMachineInfo
 
 
                 AskForResultsIfNeeded(servicesList, AsyncService.orderHistoricalCsFields, nowDate, interval,
-                    new ExtendedOrderAttributesClient(new AslUrl(aslUrl)).GetOrderCsValues(ppId)),
+                    (refresh) => new ExtendedOrderAttributesClient(new AslUrl(aslUrl)).GetOrderCsValues(ppId)(refresh)),
                 AskForResultsIfNeeded(servicesList, AsyncService.timeUsedWithinCurrentCycle, nowDate, interval,
                     (refresh) => new PlanProdTimeOfActiveCycleClient (aslUrl, ppStr, refresh))
             };

@@ -128,7 +128,7 @@ namespace ASLClient.Mapper
 
                 HasMultipleOrders = multipleOrders,
                 OrderNo = currentOrder?.Order_No + multipleOrdersTitle,
-                ArticleNo = currentOrder.ProductNo + multipleOrdersTitle,
+                ArticleNo = currentOrder?.ProductNo + multipleOrdersTitle,
                 EstimatedAmount = orderData?.Sum(o => o.EstimatedAmount),
                 EstimatedAmountPieces = orderData?.Sum(o => (o.EstimatedAmount ?? 0) / (o.AmountPerUnit == 0 ? 1 : o.AmountPerUnit)),
                 PlannedOrderEndTime = orderData?.Max(f => f.EndTime_planned),

@@ -274,16 +274,21 @@ namespace AslServer
             string Field(string name) => form.Where(f => f.Key == name).Select(f => f.Value).FirstOrDefault();
             if (method != "POST") return (405, new JObject { ["error"] = "invalid_request" });
             if (Field("grant_type") != "client_credentials") return (400, new JObject { ["error"] = "unsupported_grant_type" });
-            bool known;
+            JObject known;
+            var token = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
             lock (gate)
             {
                 known = (Records("Identity", false) ?? new JArray()).OfType<JObject>()
-                    .Any(r => Text(r["ClientId"]) == Field("client_id") && Text(r["ClientSecret"]) == Field("client_secret"));
+                    .FirstOrDefault(r => Text(r["ClientId"]) == Field("client_id") && Text(r["ClientSecret"]) == Field("client_secret"));
+                // A record with a Scope grants only that scope; the issued token is kept on the record.
+                if (known != null && known["Scope"] != null && Text(known["Scope"]) != Field("scope"))
+                    return (400, new JObject { ["error"] = "invalid_scope" });
+                if (known != null) known["AccessToken"] = token;
             }
-            if (!known) return (400, new JObject { ["error"] = "invalid_client" });
+            if (known == null) return (400, new JObject { ["error"] = "invalid_client" });
             return (200, new JObject
             {
-                ["access_token"] = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N"),
+                ["access_token"] = token,
                 ["token_type"] = "Bearer",
                 ["expires_in"] = 3600,
             });
@@ -367,12 +372,19 @@ namespace AslServer
             return string.Compare(x, y, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>The records that match every argument naming a field of the route's records.</summary>
+        /// <summary>The records that match every argument naming a field of the route's records, and no Exclude argument.</summary>
         private static List<JObject> Select(JArray records, IEnumerable<KeyValuePair<string, List<string>>> arguments)
         {
             var list = records.OfType<JObject>().ToList();
             foreach (var argument in arguments)
             {
+                // "Exclude" + a field name drops the records whose field matches (e.g. ExcludeDTType_Id=3,5).
+                var exclude = argument.Key.StartsWith("Exclude", StringComparison.OrdinalIgnoreCase) ? argument.Key.Substring(7) : null;
+                if (exclude != null && records.OfType<JObject>().Any(r => r.GetValue(exclude, StringComparison.OrdinalIgnoreCase) != null))
+                {
+                    list = list.Where(r => !Matches(argument.Value, r.GetValue(exclude, StringComparison.OrdinalIgnoreCase))).ToList();
+                    continue;
+                }
                 if (!records.OfType<JObject>().Any(r => r.GetValue(argument.Key, StringComparison.OrdinalIgnoreCase) != null))
                     continue;
                 list = list.Where(r => Matches(argument.Value, r.GetValue(argument.Key, StringComparison.OrdinalIgnoreCase))).ToList();

@@ -1,6 +1,7 @@
 // Stand-in for the ASL service SDK: service version, factory structure, station, order, period,
 // production place and downtime type group clients, and the enums their callers pass.
 using System.Collections.Generic;
+using System.Linq;
 using ASL.Client.Auth;
 using ASL.Services.Services.DowntimeTypeGroup;
 using ASL.Services.Services.FactoryStructure.Nodes;
@@ -11,6 +12,7 @@ using ASL.Services.Services.ProdPlaceStatus;
 using ASL.Services.Services.ProductionPlace;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Linq;
 
 namespace ASL.Client
 {
@@ -60,9 +62,25 @@ namespace ASL.Client
 
     public class OperatorStationInfoClient : ASLClientBase<List<OperatorStationCollectionInfoDTO>>
     {
+        /// <summary>Station id "0" asks for every station.</summary>
         public OperatorStationInfoClient(string baseUrl, string operatorStationIds, int maxAge = 0) : base(baseUrl, maxAge)
         {
-            Arg("OperatorStation_Id", operatorStationIds);
+            if (operatorStationIds != "0") Arg("OperatorStation_Id", operatorStationIds);
+        }
+
+        /// <summary>The service answers one collection that holds all the stations asked for.</summary>
+        protected override List<OperatorStationCollectionInfoDTO> ReadData(JToken data)
+        {
+            var collections = base.ReadData(data);
+            if (collections == null || collections.Count == 0) return collections;
+            return new List<OperatorStationCollectionInfoDTO>
+            {
+                new OperatorStationCollectionInfoDTO
+                {
+                    ProdPlaceIDs = string.Join(",", collections.Select(c => c.ProdPlaceIDs).Where(ids => !string.IsNullOrEmpty(ids))),
+                    OperatorStations = collections.SelectMany(c => c.OperatorStations ?? new List<OperatorStationInfoDTO>()).ToList()
+                }
+            };
         }
     }
 

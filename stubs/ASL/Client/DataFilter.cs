@@ -49,7 +49,8 @@ namespace ASL.Client
         public IEnumerable<KeyValuePair<string, string>> Arguments()
         {
             yield return new KeyValuePair<string, string>("Period", Period);
-            yield return new KeyValuePair<string, string>("ProdPlace_Id", ProdPlaces);
+            // Place "0" stands for every place (e.g. order statistics selected by order ids alone).
+            yield return new KeyValuePair<string, string>("ProdPlace_Id", ProdPlaces == "0" ? null : ProdPlaces);
             yield return new KeyValuePair<string, string>("Department_Id", Departments);
             yield return new KeyValuePair<string, string>("OperatorStation_Id", OperatorStations);
             yield return new KeyValuePair<string, string>("Order_Id", Orders);

@@ -186,7 +186,8 @@ namespace ASL.Client.ParameterBuilders
             yield return new KeyValuePair<string, object>("DTType_Id", IncludeDTTypeIds?.Count > 0 ? IncludeDTTypeIds : null);
             yield return new KeyValuePair<string, object>("ExcludeDTType_Id", ExcludeDTTypeId);
             yield return new KeyValuePair<string, object>("ExcludeDTType_Id", ExcludeDTTypeIds);
-            yield return new KeyValuePair<string, object>("DtoType", dtoType);
+            // One downtime by id is selected by the id alone, coded or not.
+            yield return new KeyValuePair<string, object>("DtoType", dtid == null ? (object)dtoType : null);
             yield return new KeyValuePair<string, object>("ShowShort", ShowShort);
             yield return new KeyValuePair<string, object>("LongerThan", LongerThan);
             yield return new KeyValuePair<string, object>("ShorterThan", ShorterThan);

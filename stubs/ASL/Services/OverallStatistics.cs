@@ -120,7 +120,7 @@ namespace ASL.Services.Services.OverallStatistics
         public string AmountUnit { get; set; }
         public double? AmountPerUnit { get; set; }
         public double? AmountPerPulseStart { get; set; }
-        public double? AmountPerScrapFactor { get; set; }
+        public double AmountPerScrapFactor { get; set; }
         public string AmountPerScrapUnit { get; set; }
         public double? EstimatedAmount { get; set; }
         public double? TotalProducedAmount { get; set; }
@@ -243,7 +243,7 @@ namespace ASL.Services.Services.OverallStatistics
         public DateTime? OrderStartTime { get; set; }
         public double? EstimatedAmount { get; set; }
         public double? GoalCycleTimeInSeconds { get; set; }
-        public double? RiggTime { get; set; }
+        public double RiggTime { get; set; }
         public double? TotalProducedAmount { get; set; }
         public double? TotalProducedAmountOEE { get; set; }
         public double? TotalScrappedAmountOEE { get; set; }
