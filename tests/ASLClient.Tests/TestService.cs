@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BRATAFEN.BL.Common.Classes;
 using Newtonsoft.Json.Linq;
 
@@ -10,14 +11,23 @@ namespace ASLClient.Tests
     /// </summary>
     public sealed class TestService : IDisposable
     {
+        private static readonly HashSet<int> UsedPorts = new HashSet<int>();
+
         public TestService(object data)
         {
-            Server = new AslServer.Server(JObject.FromObject(data));
-            Server.Start();
+            // Each port serves one test only, so no answer that the SDK keeps under an earlier
+            // test's URL is ever handed to a later test.
+            do
+            {
+                Server?.Dispose();
+                Server = new AslServer.Server(JObject.FromObject(data));
+                Server.Start();
+            }
+            while (!UsedPorts.Add(Server.Port));
             Url = new AslUrl(Server.Url);
         }
 
-        public AslServer.Server Server { get; }
+        public AslServer.Server Server { get; private set; }
 
         public AslUrl Url { get; }
 
