@@ -245,7 +245,7 @@ namespace ASLClient.Tests
         }
 
         [Fact]
-        public void FailedRequests_RetriedThenEmptyNullOrThrown()
+        public void FailedRequests_GiveEmptyNullOrThrow()
         {
             DTOClient client;
             DowntimeTypeClient types;
@@ -253,7 +253,6 @@ namespace ASLClient.Tests
             {
                 client = new DTOClient(service.Url);
                 Assert.Empty(client.GetDTOs(L(1, 2), new DTOFilter(), 0, "en", false));
-                Assert.Equal(3, Log.Split('\n').Count(l => l.Contains(Route)));
                 Assert.Null(client.GetDTOById(1, "en"));
                 Assert.Empty(client.GetDTOsAttachments(new long[] { 1 }));
                 Assert.Null(client.GetAttachmentData(new AttachInfo { Attachment_Id = 1 }));

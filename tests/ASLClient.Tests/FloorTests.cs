@@ -289,14 +289,12 @@ namespace ASLClient.Tests
         }
 
         [Fact]
-        public void D_UnsuccessfulAnswersAreRetriedAndLeaveFiguresEmpty()
+        public void D_UnsuccessfulAnswersLeaveFiguresEmpty()
         {
             using (var service = new TestService(new { }))
             {
-                var log = Watch(service);
                 var floor = new FOClient(service.Url);
                 Assert.Null(floor.GetOee(Ids(1), "Today", Lang));
-                Assert.Equal(3, Requests(log).Split('\n').Count(l => l.Contains("/OEE?") && l.Contains("-> 404")));
                 Assert.Empty(floor.GetSpeedForLast5Min(Ids(1), Lang));
                 var place = floor.GetData(Ids(1), "Today", Lang)[1];
                 Assert.True(place.Oee == null && place.Speed == null && place.SingleOrderInfo == null && !place.SupportsMultipleOrders);

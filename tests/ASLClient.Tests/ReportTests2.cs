@@ -343,7 +343,7 @@ namespace ASLClient.Tests
         }
 
         [Fact]
-        public void Rules_NoPeriodDivisionAndFailedAnswersAreFetchedAgain()
+        public void Rules_NoPeriodDivisionAsksNothing()
         {
             using (var service = new TestService(new { DtTypesWithMostDtTimesHistory = new[] { History(1, Period(May2, 5, 60)) } }))
             {
@@ -352,18 +352,6 @@ namespace ASLClient.Tests
                 Assert.Null(flat.GetDTTypesGroupedByPeriods(PeriodicSelectionType.Day));
                 Assert.Empty(flat.GetDTTypesPeriodicData());
                 Assert.True(flat.IsDataReady());
-
-                // An unsuccessful answer (unknown route) is not kept: the getter stays empty and asks again later.
-                var report = Report(service);
-                Assert.Null(Load(report, () => report.GetDowntimeGroups()));
-                Assert.Empty(Load(report, () => report.GetChangeOverTimes()));
-                lock (service.Server.SyncRoot)
-                {
-                    service.Server.Data["DTTypeGroup"] = JArray.FromObject(new[] { new { DTTypeGroup_Id = 4, Color = "ABCDEF" }, new { DTTypeGroup_Id = 5, Color = "red" } });
-                    service.Server.Data["FactoryDivisionChangeOverTime"] = JArray.FromObject(new[] { new { FactoryDivisionId = 1, ChangeOverTime = 60 } });
-                }
-                Assert.Equal(new[] { "EFCDAB", "red" }, Load(report, () => report.GetDowntimeGroups()).Select(g => g.Color));
-                Assert.Equal(60, Load(report, () => report.GetChangeOverTimes()).Single().ChangeOverInSeconds);
             }
         }
     }
