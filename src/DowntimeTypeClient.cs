@@ -49,7 +49,7 @@ namespace ASLClient
         public List<DowntimeType> GetChangeOverTypesData()
         {
             // This uses the retry policy while GetMostUsedDowntimeTypes does not. If every attempt
-            // fails, Retry.Get returns null and reading .Data throws.
+            // throws, Retry.Get returns null and reading .Data throws.
             DTTypeClient client = new DTTypeClient("1", "0", aslUrl);
             log.Debug("DTTypeClient URL = " + client.URL);
             return DowntimeTypeMapper.Map(Retry.Get(client).Data);

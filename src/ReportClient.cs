@@ -761,7 +761,7 @@ namespace ASLClient
                             order.PeriodEndTime == selection.TimeSelection.SelectedTime.ToDate
                                 ? order.PeriodEndTime
                                 : order.PeriodEndTime.AddSeconds(-1),
-                            periodNameGetter(this.selection.TimeSelection.PeriodicSelection, order.PeriodStartTime, false),
+                            periodNameGetter(periodicInerval, order.PeriodStartTime, false),
                             order.ProdPlace_Id, order.Map()))
                         .OrderBy(order => order.PeriodStart)
                         .ToList();

@@ -25,22 +25,20 @@ namespace ASLClient.Mapper
 
                 newOrder.ProdPlaceId = order.ProdPlace_Id;
 
-                // CS1Name comes from the CS1Name field, but CS2Name to CS14Name are filled from
-                // the CS2 to CS14 value fields, so those names equal the values set below.
                 newOrder.CS1Name = order.CS1Name;
-                newOrder.CS2Name = order.CS2;
-                newOrder.CS3Name = order.CS3;
-                newOrder.CS4Name = order.CS4;
-                newOrder.CS5Name = order.CS5;
-                newOrder.CS6Name = order.CS6;
-                newOrder.CS7Name = order.CS7;
-                newOrder.CS8Name = order.CS8;
-                newOrder.CS9Name = order.CS9;
-                newOrder.CS10Name = order.CS10;
-                newOrder.CS11Name = order.CS11;
-                newOrder.CS12Name = order.CS12;
-                newOrder.CS13Name = order.CS13;
-                newOrder.CS14Name = order.CS14;
+                newOrder.CS2Name = order.CS2Name;
+                newOrder.CS3Name = order.CS3Name;
+                newOrder.CS4Name = order.CS4Name;
+                newOrder.CS5Name = order.CS5Name;
+                newOrder.CS6Name = order.CS6Name;
+                newOrder.CS7Name = order.CS7Name;
+                newOrder.CS8Name = order.CS8Name;
+                newOrder.CS9Name = order.CS9Name;
+                newOrder.CS10Name = order.CS10Name;
+                newOrder.CS11Name = order.CS11Name;
+                newOrder.CS12Name = order.CS12Name;
+                newOrder.CS13Name = order.CS13Name;
+                newOrder.CS14Name = order.CS14Name;
                 // Custom values CS1 to CS18 are copied one to one; only the first fourteen have a
                 // name field.
                 newOrder.CS1 = order.CS1;

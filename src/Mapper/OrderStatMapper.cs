@@ -127,7 +127,7 @@ namespace ASLClient.Mapper
                 MedianCycleTimeInUnits = order.MedianCycleTimeInUnits ?? 0,
                 AvailabilityPerformance = order.AvailabilityPerformance ?? 0,
                 PaceGoalInUnits = order.PaceGoalInUnits ?? 0,
-                PaceGoalInSeconds = order.PaceInSeconds ?? 0,
+                PaceGoalInSeconds = order.PaceGoalInSeconds ?? 0,
                 TotalTime = order.TotalTime,
                 PaceInUnits = order.PaceInUnits,
                 PaceInSeconds = order.PaceInSeconds,

@@ -29,7 +29,7 @@ namespace ASLClient.Tests
         private static object Order(long id, int pp, int os = 100) => new
         {
             Order_Id = id, Order_No = "PO-" + id, ProdPlace_Id = pp, ProdPlaceDes = "Place " + pp, OperatorStation_Id = os,
-            Active = true, StartTime = "2024-05-06T06:00:00", TimeZone = Berlin
+            Active = true, StartTime = "2024-05-06T06:00:00", TimeZone = Berlin, CS2 = "red", CS2Name = "Colour"
         };
 
         private static object SimpleOrder(long id, int pp) => new { Order_Id = id, OrderNumber = "PO-" + id, ProdPlace_Id = pp, ProdPlaceDes = "Place " + pp };
@@ -43,7 +43,7 @@ namespace ASLClient.Tests
         };
 
         private static object Stat(long id, double oee, double produced) =>
-            new { Order_Id = id, OrderNumber = "PO-" + id, ProdPlace_Id = (int)id / 10, OEE = oee, EstimatedAmount = 200.0, TotalProducedAmount = produced };
+            new { Order_Id = id, OrderNumber = "PO-" + id, ProdPlace_Id = (int)id / 10, OEE = oee, EstimatedAmount = 200.0, TotalProducedAmount = produced, PaceInSeconds = 2.0, PaceGoalInSeconds = 3.0 };
 
         private static object Event(int pp, int team, string name, int from, int? to) => new
         {
@@ -113,6 +113,7 @@ namespace ASLClient.Tests
                 Assert.Equal(new[] { "Jam", "Tool" }, client.GetDtoWithCSForLastSecond(places, Lang).Select(d => d.DTTypeName));
                 Assert.Equal(new[] { 120.0, 200.0, 300.0 }, client.GetChangeOverForActiveOrderBatch(places, Lang).Select(c => c.ChangeOverInSeconds));
                 Assert.Equal(new[] { "PO-31", "PO-32" }, client.GetActiveOrderDetails(3, Lang).Select(o => o.OrderNo));
+                Assert.Equal(("Colour", "red"), (client.GetActiveOrderDetails(3, Lang)[0].CS2Name, client.GetActiveOrderDetails(3, Lang)[0].CS2));
                 Assert.Equal(new long[] { 11, 31, 32 }, client.GetActiveOrderDetails(places, Lang).Select(o => o.OrderId));
                 Assert.Empty(client.GetActiveOrderDetails(9, Lang));
             }
@@ -186,6 +187,7 @@ namespace ASLClient.Tests
                 Assert.Equal(new long?[] { 11, 12 }, stats.Select(s => s.OrderId));
                 Assert.Equal(new[] { 0.7, 0.9 }, stats.Select(s => s.OEE));
                 Assert.Equal((1.0, 1.0, 0.0), (stats[0].GoalCycleTime, stats[0].AmountPerUnit, stats[0].OrderSpecificCost)); // missing values
+                Assert.Equal((2.0, 3.0), (stats[0].PaceInSeconds, stats[0].PaceGoalInSeconds));
                 Assert.Null(client.GetActivatedOrdersDetails(Ids()));
 
                 Assert.Equal("PO-12", client.GetActivatedOrderDetails(12, true).OrderNumber);

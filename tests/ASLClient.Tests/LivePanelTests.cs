@@ -66,7 +66,7 @@ namespace ASLClient.Tests
                     new { ProdPlace_Id = 2, PeriodKeyId = 999, Period = "order", TotalProducedAmount = 7.0 },
                     new { ProdPlace_Id = 1, PeriodKeyId = 100, Period = "max(day;order)", TotalProducedAmount = 20.0 } },
                 OrderEndTimeEstimatedAtStart = new object[] { new { ProdPlace_Id = 1, PeriodKeyId = 100, CalculatedEndTime = "2024-05-01T10:00:00", TimeZone = "UTC" } },
-                OrderEndTimeEstimatedNow = new object[] { new { ProdPlace_Id = 2, PeriodKeyId = 200, CalculatedEndTime = "2024-05-01T12:00:00" } },
+                OrderEndTimeEstimatedNow = new object[] { new { ProdPlace_Id = 2, PeriodKeyId = 200, CalculatedEndTime = "2024-05-01T12:00:00", TimeZone = "UTC" } },
                 Speed = new object[] { new { ProdPlace_Id = 2, PeriodKeyId = 200, SpeedInSeconds = 3.5 } },
                 Pace = new object[] { new { ProdPlace_Id = 1, Pace = 60.0 }, new { ProdPlace_Id = 2, Pace = 30.0 } },
                 OEE = new object[] {
@@ -164,7 +164,7 @@ namespace ASLClient.Tests
         static object PageData() => new
         {
             OperatorStationInfo = Stations(),
-            ProdPlaceStatus = new object[] { new { ProdPlace_Id = 1, CalendarStatus = 1, Status = 0, DTOBeginTime = "2024-05-01T08:00:00", DTTypeNameLocalized = "Break" },
+            ProdPlaceStatus = new object[] { new { ProdPlace_Id = 1, CalendarStatus = 1, Status = 0, DTOBeginTime = "2024-05-01T08:00:00", TimeZone = "UTC", DTTypeNameLocalized = "Break" },
                 new { ProdPlace_Id = 2, CalendarStatus = 1, Status = 1 }, new { ProdPlace_Id = 3, CalendarStatus = 0, Status = 1 } },
             OrderInfoDetailed = new[] { Order(100, 1, "O100", 2, 1000), Order(101, 1, "O101", 0, 500), Order(200, 2, "O200", type: 2), Order(201, 2, "O201", type: 2),
                 Order(300, 3, "O300", type: 1) },

@@ -331,7 +331,8 @@ namespace ASLClient.Tests
 
                 // An explicit period still asks for the order history.
                 report.InitCheckForNewAslRequests();
-                Assert.Equal(At(5, 20).AddSeconds(-1), Load(report, () => report.GetOrdersPeriodicData(PeriodicSelectionType.Week)).Single().PeriodEnd);
+                var week = Load(report, () => report.GetOrdersPeriodicData(PeriodicSelectionType.Week)).Single();
+                Assert.Equal((At(5, 20).AddSeconds(-1), "Week 05-13"), (week.PeriodEnd, week.PeriodName));
                 Assert.True(report.HasAslRequested());
             }
         }

@@ -261,7 +261,7 @@ namespace ASLClient.Tests
                 {
                     new { PeriodStartTime = May2, PeriodEndTime = May2.AddDays(1), ProdPlace_Id = 1, Team_Id = 3, TeamName = "Red", ShiftStartTime = May2,
                         ShiftEndTime = May2.AddHours(8), TimeZone = "Europe/Berlin", OEE = 0.5, TotalProducedAmount = 100.0, TotalProducedAmountOEE = 90.0 },
-                    new { PeriodStartTime = May1.AddHours(6), PeriodEndTime = Month.ToDate, ProdPlace_Id = 2, Team_Id = 0, TotalProducedAmount = 50.0, TotalProducedAmountOEE = 40.0 }
+                    new { PeriodStartTime = May1.AddHours(6), PeriodEndTime = Month.ToDate, ProdPlace_Id = 2, Team_Id = 0, TimeZone = "UTC", TotalProducedAmount = 50.0, TotalProducedAmountOEE = 40.0 }
                 },
                 TeamHistoryStatistics = new object[]
                 {

@@ -84,6 +84,19 @@ namespace ASL.Services.Services.OrderInfo
         public int Department_Id { get; set; }
         public int Site_Id { get; set; }
         public string CS1Name { get; set; }
+        public string CS2Name { get; set; }
+        public string CS3Name { get; set; }
+        public string CS4Name { get; set; }
+        public string CS5Name { get; set; }
+        public string CS6Name { get; set; }
+        public string CS7Name { get; set; }
+        public string CS8Name { get; set; }
+        public string CS9Name { get; set; }
+        public string CS10Name { get; set; }
+        public string CS11Name { get; set; }
+        public string CS12Name { get; set; }
+        public string CS13Name { get; set; }
+        public string CS14Name { get; set; }
         public string CS1 { get; set; }
         public string CS2 { get; set; }
         public string CS3 { get; set; }

@@ -219,6 +219,7 @@ namespace ASL.Services.Services.OverallStatistics
         public double? PaceInSeconds { get; set; }
         public double? PaceInUnits { get; set; }
         public double? PaceGoalInUnits { get; set; }
+        public double? PaceGoalInSeconds { get; set; }
 
         public double? MCBF { get; set; }
         public double? MOTBF { get; set; }

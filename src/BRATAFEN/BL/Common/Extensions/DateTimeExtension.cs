@@ -12,17 +12,17 @@ namespace BRATAFEN.BL.Common.Extensions
     {
         /// <summary>
         /// The zone of a TZDB id (e.g. "Europe/Berlin") or a Windows id (e.g. "W. Europe Standard
-        /// Time"); UTC when the id is empty or unknown.
+        /// Time"); null when the id is empty or unknown.
         /// </summary>
         public static DateTimeZone GetTZ(this string timeZoneId)
         {
             if (string.IsNullOrWhiteSpace(timeZoneId))
-                return DateTimeZone.Utc;
+                return null;
 
             var zone = DateTimeZoneProviders.Tzdb.GetZoneOrNull(timeZoneId);
             if (zone == null && TzdbDateTimeZoneSource.Default.WindowsMapping.PrimaryMapping.TryGetValue(timeZoneId, out var tzdbId))
                 zone = DateTimeZoneProviders.Tzdb.GetZoneOrNull(tzdbId);
-            return zone ?? DateTimeZone.Utc;
+            return zone;
         }
 
         /// <summary>
@@ -31,7 +31,6 @@ namespace BRATAFEN.BL.Common.Extensions
         /// </summary>
         public static ZonedDateTime GetZoned(this DateTime dateTime, DateTimeZone zone)
         {
-            zone = zone ?? DateTimeZone.Utc;
             if (dateTime.Kind == DateTimeKind.Utc)
                 return Instant.FromDateTimeUtc(dateTime).InZone(zone);
             return LocalDateTime.FromDateTime(dateTime).InZoneLeniently(zone);
