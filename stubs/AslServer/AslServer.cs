@@ -134,7 +134,6 @@ namespace AslServer
             {
                 (status, answer) = Fail(500, "Server error: " + ex.Message);
             }
-            Log?.WriteLine("{0} {1} -> {2}", request.HttpMethod, request.Url.PathAndQuery, status);
             try
             {
                 var bytes = new UTF8Encoding(false).GetBytes(answer.ToString(Formatting.None));
@@ -148,6 +147,8 @@ namespace AslServer
             {
                 // The client went away; nothing to answer.
             }
+            // Written once the answer has gone out, so a reader of the log sees answered requests.
+            Log?.WriteLine("{0} {1} -> {2}", request.HttpMethod, request.Url.PathAndQuery, status);
         }
 
         /// <summary>Answers a data route: a write, a procedure or a selection of the route's records.</summary>
@@ -338,26 +339,14 @@ namespace AslServer
             {
                 case "IsTrue":
                     return present && Is(fieldText, "true");
-                case "IsFalse":
-                    return !present || Is(fieldText, "false");
                 case "Equals":
                     return value == null || value.Type == JTokenType.Null ? !present : present && Same(fieldText, valueText);
-                case "NotEquals":
-                    return !Test(field, "Equals", value);
-                case "Contains":
-                    return present && fieldText.IndexOf(valueText, StringComparison.OrdinalIgnoreCase) >= 0;
-                case "StartsWith":
-                    return present && fieldText.StartsWith(valueText, StringComparison.OrdinalIgnoreCase);
-                case "GreaterThan":
-                    return present && Compare(field, value) > 0;
-                case "LessThan":
-                    return present && Compare(field, value) < 0;
                 default:
                     throw new ArgumentException("Unknown filter condition: '" + condition + "'.");
             }
         }
 
-        /// <summary>Orders two values: missing first, then as numbers, dates or text, whichever both are.</summary>
+        /// <summary>Orders two values: missing first, then as numbers or text, whichever both are.</summary>
         private static int Compare(JToken a, JToken b)
         {
             var aMissing = a == null || a.Type == JTokenType.Null;
@@ -366,9 +355,6 @@ namespace AslServer
             string x = Text(a), y = Text(b);
             if (Number(x) is decimal xNumber && Number(y) is decimal yNumber)
                 return xNumber.CompareTo(yNumber);
-            if (DateTime.TryParse(x, CultureInfo.InvariantCulture, DateTimeStyles.None, out var xDate) &&
-                DateTime.TryParse(y, CultureInfo.InvariantCulture, DateTimeStyles.None, out var yDate))
-                return xDate.CompareTo(yDate);
             return string.Compare(x, y, StringComparison.OrdinalIgnoreCase);
         }
 

@@ -46,20 +46,19 @@ namespace ASLClient.Tests
             using (var service = Service())
             {
                 var client = new ArticleClient(service.Url);
-                var startsWithA = new List<FilterCriterion<ArticleField>>
-                {
-                    new StringFilterCriterion<ArticleField> { By = ArticleField.Number, Condition = StringFilterMethod.StartsWith, Value = "A" }
-                };
                 var byNumberDesc = new SortingCriterion<ArticleField> { By = ArticleField.Number, Order = SortingOrder.Desc };
-                var firstTwo = new PagerCriterion { PageNumber = 1, ItemsPerPage = 2 };
-                Assert.Equal(new[] { 4, 2 }, Ids(client.GetArticles(new List<int> { 100, 200 }, startsWithA, byNumberDesc, firstTwo)));
-                Assert.Equal(new[] { 1 }, Ids(client.GetArticles(new List<int> { 100, 200 }, startsWithA, byNumberDesc,
-                    new PagerCriterion { PageNumber = 2, ItemsPerPage = 2 })));
-                var idAbove1 = new List<FilterCriterion<ArticleField>>
+                Assert.Equal(new[] { 3, 4 }, Ids(client.GetArticles(new List<int> { 100, 200 }, null, byNumberDesc, new PagerCriterion { PageNumber = 1, ItemsPerPage = 2 })));
+                Assert.Equal(new[] { 2, 1 }, Ids(client.GetArticles(new List<int> { 100, 200 }, null, byNumberDesc, new PagerCriterion { PageNumber = 2, ItemsPerPage = 2 })));
+                var numberA2 = new List<FilterCriterion<ArticleField>>
                 {
-                    new NumberFilterCriterion<ArticleField> { By = ArticleField.Id, Condition = NumberFilterMethod.GreaterThan, Value = 1 }
+                    new StringFilterCriterion<ArticleField> { By = ArticleField.Number, Condition = StringFilterMethod.Equals, Value = "A-2" }
                 };
-                Assert.Equal(new[] { 3, 2 }, Ids(client.GetArticles(100, false, idAbove1, byNumberDesc)));
+                Assert.Equal(new[] { 2 }, Ids(client.GetArticles(new List<int> { 100, 200 }, numberA2)));
+                var id3 = new List<FilterCriterion<ArticleField>>
+                {
+                    new NumberFilterCriterion<ArticleField> { By = ArticleField.Id, Condition = NumberFilterMethod.Equals, Value = 3 }
+                };
+                Assert.Equal(new[] { 3 }, Ids(client.GetArticles(100, false, id3, byNumberDesc)));
                 Assert.Equal(new[] { 3, 4 }, Ids(client.GetArticles(200)));
                 Assert.Empty(client.GetArticles(300));
                 Assert.Equal(new[] { 1, 2, 3, 4 }, Ids(client.GetArticlesForOses(new List<int> { 100, 200 })));

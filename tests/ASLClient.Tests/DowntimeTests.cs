@@ -15,7 +15,7 @@ namespace ASLClient.Tests
     public class DowntimeTests
     {
         private const string Route = "DowntimeOccasionDetailed";
-        private readonly StringWriter log = new StringWriter();
+        private readonly StringWriter log = new RequestLog();
 
         /// <summary>The request lines the server has seen, unescaped.</summary>
         private string Log => Uri.UnescapeDataString(log.ToString());
@@ -23,7 +23,7 @@ namespace ASLClient.Tests
         private TestService Serve(object data)
         {
             var service = new TestService(data);
-            service.Server.Log = TextWriter.Synchronized(log);
+            service.Server.Log = log;
             return service;
         }
 

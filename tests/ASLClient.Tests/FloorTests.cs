@@ -19,8 +19,8 @@ namespace ASLClient.Tests
         /// <summary>Writes one line per request the server answers; Requests reads them unescaped.</summary>
         private static StringWriter Watch(TestService service)
         {
-            var writer = new StringWriter();
-            service.Server.Log = TextWriter.Synchronized(writer);
+            var writer = new RequestLog();
+            service.Server.Log = writer;
             return writer;
         }
 

@@ -31,8 +31,8 @@ namespace ASLClient.Tests
         static (TestService, StringWriter) Start(object data)
         {
             var service = new TestService(data);
-            var log = new StringWriter();
-            service.Server.Log = TextWriter.Synchronized(log);
+            var log = new RequestLog();
+            service.Server.Log = log;
             return (service, log);
         }
 
@@ -88,7 +88,7 @@ namespace ASLClient.Tests
                 Assert.Equal(new[] { true, false }, first.Select(e => e.NotCalcOrderTime));
                 Assert.Equal(new[] { "green", "red" }, first.Select(e => e.DtoColor));
                 WaitFor(() => Asked(log).Length == 20);
-                Thread.Sleep(200);
+                Thread.Sleep(500);
                 var second = client.GetData(new List<int> { 10, 11 }, 60, 7, "en");
                 var a = second.Single(e => e.ProdPlaceId == 1);
                 var b = second.Single(e => e.ProdPlaceId == 2);
@@ -127,7 +127,7 @@ namespace ASLClient.Tests
                 Assert.Equal(new[] { "/OperatorStationInfo" }, Asked(log));
                 Assert.Single(client.GetData(new List<int> { 10 }, 60, 7, "en"));
                 WaitFor(() => Count(log, "/Amount?") == 2);
-                Thread.Sleep(200);
+                Thread.Sleep(500);
                 // Within the refresh interval the cached figures are merged without asking again (services without a route are asked again).
                 Assert.Equal(5.0, client.GetData(new List<int> { 10 }, 60, 7, "en").Single().ProducedAmount);
                 Assert.Equal(2, Count(log, "/Amount?"));

@@ -90,7 +90,7 @@ namespace ASLClient.Tests
         /// <summary>The query the report sends for its OEE.</summary>
         static string Query(TestService service, ReportClient report)
         {
-            var log = new StringWriter();
+            var log = new RequestLog();
             service.Server.Log = log;
             Load(report, () => report.GetOee());
             return Uri.UnescapeDataString(log.ToString());

@@ -187,7 +187,7 @@ namespace ASLClient.Tests
         {
             using (var service = new TestService(new { ASLVersion = new object[0] }))
             {
-                var log = new System.IO.StringWriter();
+                var log = new RequestLog();
                 service.Server.Log = log;
                 var client = new BaseClient(service.Url);
                 Assert.False(client.IsConnected);

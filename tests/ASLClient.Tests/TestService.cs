@@ -36,3 +36,35 @@ namespace ASLClient.Tests
         public void Dispose() => Server.Dispose();
     }
 }
+
+namespace ASLClient.Tests
+{
+    /// <summary>
+    /// A request log that the server's threads write while a test reads it: each line is written
+    /// whole, and reading waits for a line being written.
+    /// </summary>
+    public sealed class RequestLog : System.IO.StringWriter
+    {
+        public override void Write(char value)
+        {
+            lock (this) base.Write(value);
+        }
+
+        public override void Write(string value)
+        {
+            lock (this) base.Write(value);
+        }
+
+        public override void WriteLine(string value)
+        {
+            lock (this) base.WriteLine(value);
+        }
+
+        public override void WriteLine(string format, params object[] args) => WriteLine(string.Format(format, args));
+
+        public override string ToString()
+        {
+            lock (this) return base.ToString();
+        }
+    }
+}

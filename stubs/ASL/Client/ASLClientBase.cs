@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -25,12 +26,10 @@ namespace ASL.Client
         {
             BaseUrl = baseUrl;
             MaxAge = maxAge;
-            Auth = auth ?? DefaultAuth;
+            Auth = auth;
         }
 
         public string BaseUrl { get; }
-        /// <summary>Set by Authenticate: the sign-in that clients created without their own use.</summary>
-        protected static AslClientAuth DefaultAuth { get; set; }
         public string CultureName { get; set; }
         /// <summary>Seconds a successful answer is kept under its URL; 0 keeps nothing.</summary>
         public int MaxAge { get; }
@@ -53,7 +52,7 @@ namespace ASL.Client
         {
             if (value == null) return;
             string text;
-            if (value is DateTime date) text = date.ToString("yyyy-MM-ddTHH:mm:ss");
+            if (value is DateTime date) text = date.ToString(ASLPeriodFactory.DateFormat, CultureInfo.InvariantCulture);
             else if (value is bool flag) text = flag ? "true" : "false";
             else if (value is IEnumerable items && !(value is string)) text = string.Join(",", items.Cast<object>());
             else text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
@@ -127,14 +126,17 @@ namespace ASL.Client
 
     public class ASLClientBase<T> : ASLClient
     {
-        public ASLClientBase(string baseUrl, int maxAge = 0, AslClientAuth auth = null) : base(baseUrl, maxAge, auth)
+        /// <summary>Set by Authenticate: the sign-in that clients of this kind created without their own use.</summary>
+        private static AslClientAuth defaultAuth;
+
+        public ASLClientBase(string baseUrl, int maxAge = 0, AslClientAuth auth = null) : base(baseUrl, maxAge, auth ?? defaultAuth)
         {
         }
 
         /// <summary>Gives every client of this kind created afterwards a token from the identity server.</summary>
         public static void Authenticate(string identityServer, AslClientCredentials credentials)
         {
-            DefaultAuth = new AslClientAuth(identityServer, credentials, new TokenStorage());
+            defaultAuth = new AslClientAuth(identityServer, credentials, new TokenStorage());
         }
 
         public ServiceResponse<T> Fetch() => Get();
@@ -174,8 +176,6 @@ namespace ASL.Client
             if (data == null || data.Type == JTokenType.Null) return default(T);
             if (data is JArray array && !typeof(IEnumerable).IsAssignableFrom(typeof(T)))
                 return array.Count == 0 ? default(T) : array[0].ToObject<T>();
-            if (!(data is JArray) && typeof(T) != typeof(string) && typeof(IEnumerable).IsAssignableFrom(typeof(T)))
-                return new JArray(data).ToObject<T>();
             return data.ToObject<T>();
         }
     }

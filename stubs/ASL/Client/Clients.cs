@@ -20,8 +20,7 @@ namespace ASL.Client
     [JsonConverter(typeof(StringEnumConverter))]
     public enum BooleanFilterMethod
     {
-        IsTrue,
-        IsFalse
+        IsTrue
     }
 
     /// <summary>Access level of a downtime type; callers cast their level numbers to it.</summary>

@@ -18,20 +18,14 @@ namespace ASL.Services.Services.Articles
     [JsonConverter(typeof(StringEnumConverter))]
     public enum NumberFilterMethod
     {
-        Equals,
-        NotEquals,
-        GreaterThan,
-        LessThan
+        Equals
     }
 
     /// <summary>Condition of an article filter on a text field.</summary>
     [JsonConverter(typeof(StringEnumConverter))]
     public enum StringFilterMethod
     {
-        Equals,
-        NotEquals,
-        Contains,
-        StartsWith
+        Equals
     }
 
     /// <summary>An article last used on an operator station; times in seconds.</summary>
@@ -81,7 +75,6 @@ namespace ASL.Services.Services.Articles
     /// <summary>The articles of one operator station, with the settings it overrides.</summary>
     public class OperatorStationArticlesDTO
     {
-        public int OperatorStation_Id { get; set; }
         public List<OverridenArticleDTO> Articles { get; set; }
     }
 
@@ -171,7 +164,6 @@ namespace ASL.Services.Services.Articles
     /// <summary>The articles of one operator station, queried like ArticleGetClient.</summary>
     public class OverridenArticleForOsClient : ASLClientBase<OverridenArticlesForOsDTO>
     {
-        private readonly int operatorStationId;
         private readonly IEnumerable<FilterCriterion<ArticleField>> filters;
         private readonly SortingCriterion<ArticleField> sorting;
         private readonly PagerCriterion pager;
@@ -181,7 +173,6 @@ namespace ASL.Services.Services.Articles
         {
             Arg("OperatorStation_Id", operatorStationId);
             Arg("FromActiveOrdersOnly", fromActiveOrdersOnly);
-            this.operatorStationId = operatorStationId;
             this.filters = filters;
             this.sorting = sorting;
             this.pager = pager;
@@ -192,7 +183,7 @@ namespace ASL.Services.Services.Articles
         protected override OverridenArticlesForOsDTO ReadData(JToken data)
         {
             if (data == null || data.Type == JTokenType.Null) return null;
-            var station = new OperatorStationArticlesDTO { OperatorStation_Id = operatorStationId, Articles = data.ToObject<List<OverridenArticleDTO>>() };
+            var station = new OperatorStationArticlesDTO { Articles = data.ToObject<List<OverridenArticleDTO>>() };
             return new OverridenArticlesForOsDTO { OperatorStations = new List<OperatorStationArticlesDTO> { station } };
         }
     }

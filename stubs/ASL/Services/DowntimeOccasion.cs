@@ -56,7 +56,6 @@ namespace ASL.Services.Services.DowntimeOccasion
         public DateTime? EndTime { get; set; }
         public string TimeZone { get; set; }
         public double DowntimeTime { get; set; }
-        public int? LossType { get; set; }
         public string LossTypeLocalized { get; set; }
         public string DTTypeName { get; set; }
         public string DTTypeNameLocalized { get; set; }
@@ -182,7 +181,7 @@ namespace ASL.Client.ParameterBuilders
             yield return new KeyValuePair<string, object>("DTOccasion_Id", dtid);
             yield return new KeyValuePair<string, object>("OperatorStation_Id", OSId);
             yield return new KeyValuePair<string, object>("DTType_Id", DTTypeId);
-            // An empty list of types to include selects nothing and is left out.
+            // An empty include list is not sent, so it does not narrow the selection.
             yield return new KeyValuePair<string, object>("DTType_Id", IncludeDTTypeIds?.Count > 0 ? IncludeDTTypeIds : null);
             yield return new KeyValuePair<string, object>("ExcludeDTType_Id", ExcludeDTTypeId);
             yield return new KeyValuePair<string, object>("ExcludeDTType_Id", ExcludeDTTypeIds);

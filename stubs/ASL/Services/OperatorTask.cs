@@ -1,5 +1,7 @@
 // Stand-in for the ASL service SDK: operator task history DTOs and the period grouping of history queries.
 using System;
+using System.Globalization;
+using ASL.Client;
 using System.Collections.Generic;
 using ASL.Services.Services.OperatorTask.SubTask;
 
@@ -66,6 +68,6 @@ namespace ASL.Services.Services.OperatorTask.TaskHistory
 
         /// <summary>E.g. "Week;1;2024-05-13T06:00:00;Monday".</summary>
         public override string ToString() =>
-            Type + ";" + Count + ";" + Start.ToString("yyyy-MM-ddTHH:mm:ss") + ";" + FirstDayOfWeek;
+            Type + ";" + Count + ";" + Start.ToString(ASLPeriodFactory.DateFormat, CultureInfo.InvariantCulture) + ";" + FirstDayOfWeek;
     }
 }

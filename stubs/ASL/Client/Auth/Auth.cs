@@ -1,10 +1,7 @@
 // Stand-in for the ASL service SDK: sign-in against the identity server (client credentials).
-using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using Asl.Client.Auth;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace ASL.Client

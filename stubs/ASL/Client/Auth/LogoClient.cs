@@ -16,7 +16,7 @@ namespace Asl.Client.Auth
 
         protected override Stream ReadData(JToken data)
         {
-            var content = (string)(data is JArray array ? array.First : data)?["Content"];
+            var content = (string)(data as JArray)?.First?["Content"];
             return content == null ? null : new MemoryStream(Convert.FromBase64String(content));
         }
     }
