@@ -134,6 +134,7 @@ namespace AslServer
             {
                 (status, answer) = Fail(500, "Server error: " + ex.Message);
             }
+            Log?.WriteLine("{0} {1} -> {2}", request.HttpMethod, request.Url.PathAndQuery, status);
             try
             {
                 var bytes = new UTF8Encoding(false).GetBytes(answer.ToString(Formatting.None));
@@ -147,8 +148,6 @@ namespace AslServer
             {
                 // The client went away; nothing to answer.
             }
-            // Written once the answer has gone out, so a reader of the log sees answered requests.
-            Log?.WriteLine("{0} {1} -> {2}", request.HttpMethod, request.Url.PathAndQuery, status);
         }
 
         /// <summary>Answers a data route: a write, a procedure or a selection of the route's records.</summary>
@@ -264,7 +263,7 @@ namespace AslServer
             if (rows == null) return Fail(404, "Unknown procedure: " + name);
             var parameters = (posted["Parameters"] as JObject)?.Properties()
                 .Where(p => p.Value.Type != JTokenType.Null)
-                .Select(p => new KeyValuePair<string, List<string>>(p.Name.TrimStart('@'), Items(p.Value).ToList()))
+                .Select(p => new KeyValuePair<string, List<string>>(p.Name, Items(p.Value).ToList()))
                 ?? Enumerable.Empty<KeyValuePair<string, List<string>>>();
             return Ok(new JArray(Select(rows, parameters).Select(r => r.DeepClone())));
         }
@@ -438,9 +437,7 @@ namespace AslServer
                 property = new JProperty(route, new JArray());
                 Data.Add(property);
             }
-            if (!(property.Value is JArray))
-                property.Value = property.Value.Type == JTokenType.Null ? new JArray() : new JArray(property.Value);
-            return (JArray)property.Value;
+            return property.Value as JArray;
         }
 
         private static (int, JToken) Ok(JToken data) =>
