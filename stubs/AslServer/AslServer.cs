@@ -191,20 +191,17 @@ namespace AslServer
                 int operation, rows;
                 if (existing != null)
                 {
-                    var changed = false;
                     foreach (var field in article.Properties())
                     {
                         if (field.Value.Type == JTokenType.Null || Is(field.Name, "Id")) continue;
                         if (onlyFields != null && !onlyFields.Any(f => Is(f, field.Name))) continue;
                         var old = existing.Property(field.Name, StringComparison.OrdinalIgnoreCase);
-                        if (old != null && JToken.DeepEquals(old.Value, field.Value)) continue;
                         if (old != null) old.Value = field.Value.DeepClone();
                         else existing.Add(field.Name, field.Value.DeepClone());
-                        changed = true;
                     }
                     record = existing;
-                    operation = changed ? 2 : 3;
-                    rows = changed ? 1 : 0;
+                    operation = 2;
+                    rows = 1;
                 }
                 else
                 {
