@@ -17,8 +17,8 @@ namespace ASL.Services.Services.FactoryStructure
 
 namespace ASL.Services.Services.FactoryStructure.Nodes
 {
-    /// <summary>A site with its departments.</summary>
-    public class SiteNode
+    /// <summary>A node of the factory tree; the nodes of each level hold their children.</summary>
+    public class FactoryNode
     {
         public int Id { get; set; }
         public string Type { get; set; }
@@ -27,44 +27,28 @@ namespace ASL.Services.Services.FactoryStructure.Nodes
         public string TimeZone { get; set; }
         public string TimeZoneId { get; set; }
         public int UtcOffsetSeconds { get; set; }
+    }
+
+    /// <summary>A site with its departments.</summary>
+    public class SiteNode : FactoryNode
+    {
         public List<DepartmentNode> Children { get; set; }
     }
 
     /// <summary>A department with its operator stations.</summary>
-    public class DepartmentNode
+    public class DepartmentNode : FactoryNode
     {
-        public int Id { get; set; }
-        public string Type { get; set; }
-        public string Name { get; set; }
-        public int? SortOrderNo { get; set; }
-        public string TimeZone { get; set; }
-        public string TimeZoneId { get; set; }
-        public int UtcOffsetSeconds { get; set; }
         public List<OperatorStationNode> Children { get; set; }
     }
 
     /// <summary>An operator station with its production places.</summary>
-    public class OperatorStationNode
+    public class OperatorStationNode : FactoryNode
     {
-        public int Id { get; set; }
-        public string Type { get; set; }
-        public string Name { get; set; }
-        public int? SortOrderNo { get; set; }
-        public string TimeZone { get; set; }
-        public string TimeZoneId { get; set; }
-        public int UtcOffsetSeconds { get; set; }
         public List<ProdPlaceNode> Children { get; set; }
     }
 
     /// <summary>A production place, the leaf of the factory tree.</summary>
-    public class ProdPlaceNode
+    public class ProdPlaceNode : FactoryNode
     {
-        public int Id { get; set; }
-        public string Type { get; set; }
-        public string Name { get; set; }
-        public int? SortOrderNo { get; set; }
-        public string TimeZone { get; set; }
-        public string TimeZoneId { get; set; }
-        public int UtcOffsetSeconds { get; set; }
     }
 }
