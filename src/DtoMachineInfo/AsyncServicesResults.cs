@@ -252,7 +252,7 @@ namespace ASLClient.DtoMachineInfo
 
 
                 AskForResultsIfNeeded(servicesList, AsyncService.orderHistoricalCsFields, nowDate, interval,
-                    (refresh) => new ExtendedOrderAttributesClient(new AslUrl(aslUrl)).GetOrderCsValues(ppId)(refresh)),
+                    new ExtendedOrderAttributesClient(new AslUrl(aslUrl)).GetOrderCsValues(ppId)),
                 AskForResultsIfNeeded(servicesList, AsyncService.timeUsedWithinCurrentCycle, nowDate, interval,
                     (refresh) => new PlanProdTimeOfActiveCycleClient (aslUrl, ppStr, refresh))
             };

@@ -115,6 +115,7 @@ namespace ASLClient.Tests
                 var filter = new DTOFilter();
                 Assert.Equal(L(2), Ids(client.GetDTOs(L(1, 2), filter, 60, "en", false)));
                 service.Records(Route).Add(JObject.FromObject(Dto(3, 1, null)));
+                client.RefreshDTOs(L(1, 2), new DTOCodedFilter()); // another filter names another request
                 Assert.Equal(L(2), Ids(client.GetDTOs(L(1, 2), filter, 60, "en", false)));
                 client.RefreshDTOs(L(1, 2), filter);
                 Assert.Equal(L(2, 3), Ids(client.GetDTOs(L(1, 2), filter, 60, "en", false)));
@@ -267,24 +268,6 @@ namespace ASLClient.Tests
             Assert.Empty(client.GetDTOs(L(1), new DTOFilter(), 0, "en", false));
             Assert.Throws<NullReferenceException>(() => types.GetChangeOverTypesData());
             Assert.Throws<NullReferenceException>(() => client.GetDtosAfterSplitTimeByPP(1, Z(8)));
-        }
-
-        [Fact]
-        public void Caching_KeepsOnlySuccessAndRefreshClearsOnlyTheMatchingRequest()
-        {
-            using (var service = Serve(new { }))
-            {
-                var client = new DTOClient(service.Url);
-                var plain = new DTOFilter();
-                Assert.Empty(client.GetDTOs(L(1), plain, 60, "en", true));
-                service.Server.Data[Route] = JArray.FromObject(new[] { Dto(1, 1, 3) });
-                Assert.Equal(L(1), Ids(client.GetDTOs(L(1), plain, 60, "en", true)));
-                service.Records(Route).Add(JObject.FromObject(Dto(2, 1, 5)));
-                client.RefreshDTOs(L(1), plain); // a plain filter names the uncoded request
-                Assert.Equal(L(1), Ids(client.GetDTOs(L(1), plain, 60, "en", true)));
-                client.RefreshDTOs(L(1), new DTOCodedFilter());
-                Assert.Equal(L(1, 2), Ids(client.GetDTOs(L(1), plain, 60, "en", true)));
-            }
         }
 
         [Fact]

@@ -193,7 +193,7 @@ namespace ASLClient.Tests
             {
                 var client = Page(service);
                 var empty = client.GetDataForPP(2, new F[0], 60, 7);
-                Assert.Empty(log.ToString());
+                Assert.Equal(new[] { "/OperatorStationInfo" }, Asked(log));
                 Assert.Equal(0, empty.ProdPlaceId);
                 var config = new[] { F.MacName, F.Team_Name, F.ExprOEEWithinWeek, F.ChangeOverTimeSec, F.ExprCycleTimeToday, F.ExprSpeedLast1Hour, F.Notes, F.ExprPaceLast5Min };
                 var page = client.GetDataForPP(1, config, 60, 7);

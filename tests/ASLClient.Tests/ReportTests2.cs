@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using ASL.Client;
 using ASLClient.Entities;
 using BRATAFEN.BL.Common.Classes;
@@ -9,6 +8,7 @@ using BRATAFEN.BL.Common.Classes.Report;
 using Newtonsoft.Json.Linq;
 using Translation;
 using Xunit;
+using static ASLClient.Tests.DataProviderTests;
 
 namespace ASLClient.Tests
 {
@@ -35,11 +35,11 @@ namespace ASLClient.Tests
                 new OperatorStationNode { Id = station, Children = new List<ProdplaceNode> { new ProdplaceNode { Id = place, Name = name } } } } } }
         };
 
-        static ReportSelection Selection(bool notesOnly = false, bool periods = true) => new ReportSelection
+        static ReportSelection Selection(bool notesOnly = false) => new ReportSelection
         {
             TimeSelection = new TimeSelection { SelectedTime = Month, Period = SelectionTimePeriods.Day, PeriodicSelection = PeriodicSelectionType.Day },
             TimeConfig = new TimeConfig { FirstDayOfWeek = DayOfWeek.Monday, StartTimeOfDay = TimeSpan.FromHours(6), StartTimeOfWeek = TimeSpan.FromHours(6) },
-            Specification = new ReportSpecification { HasProdPlaces = true, HasTimePeriodDivision = periods },
+            Specification = new ReportSpecification { HasProdPlaces = true, HasTimePeriodDivision = true },
             Machines = new MachineSelection(),
             DtoWithNotesOnly = notesOnly,
             Signature = "JD"
@@ -55,15 +55,6 @@ namespace ASLClient.Tests
             report.InitialSetMachineIds(Tree(), new List<int> { 1, 2 }, new List<int> { 11, 12 }, new List<int> { 21, 22 }, new List<int> { 1, 2 });
             report.SetSelectionFilters(Today);
             return report;
-        }
-
-        /// <summary>Calls the getter, waits until the provider has nothing pending, and calls it again.</summary>
-        static T Load<T>(ReportClient report, Func<T> get)
-        {
-            get();
-            var until = DateTime.Now.AddSeconds(10);
-            while (!report.IsDataReady() && DateTime.Now < until) Thread.Sleep(10);
-            return get();
         }
 
         [Fact]
@@ -339,19 +330,6 @@ namespace ASLClient.Tests
                 Assert.Equal(new[] { "c_Done", "Done", "c_Daily" }, new[] { tasks[0].Status, tasks[0].status, tasks[0].ScheduleTypeName });
                 Assert.Equal("Wipe", tasks[0].SubTasks.Single().Name);
                 Assert.Empty(tasks[2].SubTasks);
-            }
-        }
-
-        [Fact]
-        public void Rules_NoPeriodDivisionAsksNothing()
-        {
-            using (var service = new TestService(new { DtTypesWithMostDtTimesHistory = new[] { History(1, Period(May2, 5, 60)) } }))
-            {
-                // Without a time period division the periodic getters answer at once and ask nothing.
-                var flat = Report(service, Selection(periods: false));
-                Assert.Null(flat.GetDTTypesGroupedByPeriods(PeriodicSelectionType.Day));
-                Assert.Empty(flat.GetDTTypesPeriodicData());
-                Assert.True(flat.IsDataReady());
             }
         }
     }

@@ -1,26 +1,24 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Diagnostics;
 
 namespace BRATAFEN.BL.Common.Classes
 {
     /// <summary>
-    /// A named logger. Each entry goes to System.Diagnostics.Trace as one line and is kept in
-    /// Entries (the latest MaxEntries), where a caller or a test can read it back.
+    /// A named logger. Each entry goes to System.Diagnostics.Trace as one line.
     /// </summary>
     public class AxLog
     {
-        public const int MaxEntries = 1000;
-
         private static readonly ConcurrentDictionary<string, AxLog> Loggers = new ConcurrentDictionary<string, AxLog>();
 
-        private readonly List<Entry> entries = new List<Entry>();
+        private readonly string name;
+
+        private readonly bool debugEnabled;
 
         private AxLog(string name, bool debugEnabled)
         {
-            Name = name;
-            DebugEnabled = debugEnabled;
+            this.name = name;
+            this.debugEnabled = debugEnabled;
         }
 
         /// <summary>
@@ -32,33 +30,17 @@ namespace BRATAFEN.BL.Common.Classes
             return Loggers.GetOrAdd(name, n => new AxLog(n, debugEnabled));
         }
 
-        public string Name { get; }
-
-        public bool DebugEnabled { get; }
-
-        /// <summary>A copy of the kept entries, oldest first.</summary>
-        public IReadOnlyList<Entry> Entries
-        {
-            get
-            {
-                lock (entries)
-                {
-                    return entries.ToArray();
-                }
-            }
-        }
-
         public void Info(string message) => Write("INFO", message, null);
 
         public void Debug(string message)
         {
-            if (DebugEnabled)
+            if (debugEnabled)
                 Write("DEBUG", message, null);
         }
 
         public void DebugFormat(string format, params object[] args)
         {
-            if (DebugEnabled)
+            if (debugEnabled)
                 Write("DEBUG", string.Format(format, args), null);
         }
 
@@ -74,33 +56,7 @@ namespace BRATAFEN.BL.Common.Classes
 
         private void Write(string level, string message, Exception exception)
         {
-            var entry = new Entry(DateTime.Now, level, message, exception);
-            lock (entries)
-            {
-                if (entries.Count == MaxEntries)
-                    entries.RemoveAt(0);
-                entries.Add(entry);
-            }
-            Trace.WriteLine(entry.ToString(), Name);
-        }
-
-        public class Entry
-        {
-            public Entry(DateTime time, string level, string message, Exception exception)
-            {
-                Time = time;
-                Level = level;
-                Message = message;
-                Exception = exception;
-            }
-
-            public DateTime Time { get; }
-            public string Level { get; }
-            public string Message { get; }
-            public Exception Exception { get; }
-
-            public override string ToString() =>
-                $"{Time:yyyy-MM-dd HH:mm:ss.fff} {Level} {Message}" + (Exception != null ? " " + Exception : "");
+            Trace.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {level} {message}" + (exception != null ? " " + exception : ""), name);
         }
     }
 }
