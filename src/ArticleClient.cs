@@ -177,9 +177,7 @@ namespace ASLClient
                 Value = articleId
             });
             var data = GetOSRelatedArticlesData(osId, filterCriteria: filter);
-            // Dereferenced without a null check, although GetOverridenArticlesForOs can return
-            // null.
-            return data.FirstOrDefault();
+            return data?.FirstOrDefault();
         }
         public Article GetOsRelatedArticle(int osId, string articleNo)
         {
@@ -191,7 +189,7 @@ namespace ASLClient
                 Value = articleNo
             });
             var data = GetOSRelatedArticlesData(osId, filterCriteria: filter);
-            return data.FirstOrDefault();
+            return data?.FirstOrDefault();
         }
     }
 }

@@ -100,7 +100,8 @@ namespace ASLClient
         {
             lock (pendingRequests)
             {
-                // Rechecked under the lock because Get tests for pending URLs without locking.
+                // Rechecked under the lock because another caller may have added the URL since
+                // Get tested it.
                 if (PresentInAslRequestsCache<T>(client.URL))
                 {    
                     return;
@@ -231,7 +232,10 @@ namespace ASLClient
 
         private bool PresentInAslRequestsCache<T>(string url) where T : class
         {
-            return pendingRequests.Contains(url);
+            lock (pendingRequests)
+            {
+                return pendingRequests.Contains(url);
+            }
         }
 
         public bool AnyPendingRequest()

@@ -157,9 +157,8 @@ namespace ASLClient
                         }
                         else if (realCoeff <= RefreshCoeff)
                         {
-                            // A request no slower than the current coefficient allows resets the
-                            // coefficient to 1 instead of keeping it.
-                            refreshCoeffOptimized = null;
+                            // A request no slower than the current coefficient allows keeps the
+                            // coefficient.
                         }
                         else
                         {

@@ -54,26 +54,29 @@ namespace ASLClient
         public ProdPlaceAndMdtStatus GetData(List<int> prodplaceIds, string language = "", int lifetime = 5)
         {
             var prodResult = new ProdPlaceAndMdtStatus(prodplaceIds);
+            var fetched = new ProdPlaceAndMdtStatus(prodplaceIds);
             
             try
             {
-                // Both lookups run in parallel and write into separate dictionaries of the same
-                // result object.
+                // Both lookups run in parallel and write into separate dictionaries of an object
+                // of their own.
                 var prodPlaceStatusTask =
                     Task.Factory.StartNew(
-                        () => ChangeProdPlaceStatus(prodResult.ProdPlaceStatus, prodplaceIds, language, lifetime));
+                        () => ChangeProdPlaceStatus(fetched.ProdPlaceStatus, prodplaceIds, language, lifetime));
 
                 var hasMdtTask =
-                    Task.Factory.StartNew(() => ChangeLastDTOsWithCSFields(prodResult.HasMdt, prodplaceIds, language, lifetime));
+                    Task.Factory.StartNew(() => ChangeLastDTOsWithCSFields(fetched.HasMdt, prodplaceIds, language, lifetime));
 
                 var aslTimeout = TimeSpan.FromMilliseconds(4000);
                 // The wait is 50 ms per stage with a floor of 4000 ms. For example, 100 stages
                 // wait 5000 ms and 20 stages wait 4000 ms.
                 var timeout = TimeSpan.FromMilliseconds(prodplaceIds.Count() * 50);
 
-                // On timeout, WaitAll returns false and nothing is logged. The partly filled
-                // prodResult is returned while the tasks may still be writing to it.
+                // On timeout, WaitAll returns false and nothing is logged. Only the dictionaries of
+                // finished lookups are handed on, so no late write reaches the returned result.
                 Task.WaitAll(new[] {prodPlaceStatusTask, hasMdtTask}, timeout < aslTimeout ? aslTimeout : timeout);
+                if (prodPlaceStatusTask.IsCompleted) prodResult.ProdPlaceStatus = fetched.ProdPlaceStatus;
+                if (hasMdtTask.IsCompleted) prodResult.HasMdt = fetched.HasMdt;
             }
             catch (Exception ex)
             {

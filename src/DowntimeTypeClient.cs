@@ -49,10 +49,10 @@ namespace ASLClient
         public List<DowntimeType> GetChangeOverTypesData()
         {
             // This uses the retry policy while GetMostUsedDowntimeTypes does not. If every attempt
-            // throws, Retry.Get returns null and reading .Data throws.
+            // throws, Retry.Get returns null and the mapper gives an empty list.
             DTTypeClient client = new DTTypeClient("1", "0", aslUrl);
             log.Debug("DTTypeClient URL = " + client.URL);
-            return DowntimeTypeMapper.Map(Retry.Get(client).Data);
+            return DowntimeTypeMapper.Map(Retry.Get(client)?.Data);
         }
     }
 }

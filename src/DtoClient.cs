@@ -127,10 +127,14 @@ namespace ASLClient
     private void GetDTOsAsync(List<int> loggedInOses, DTOFilter filter, int maxAgeSeconds, Action<List<DtoDetailed>> callback, bool coded)
     {
       var ppDetailedClient = GetDTOFilteredClient(loggedInOses, filter, maxAgeSeconds, coded);
-      // With no client the callback is never invoked, so callers get no result and no error.
-      if (ppDetailedClient == null) return;
+      // With no client the callback gets an empty list, as GetDTOs returns.
+      if (ppDetailedClient == null)
+      {
+        callback(new List<DtoDetailed>());
+        return;
+      }
 
-      Retry.GetAsync(ppDetailedClient, response => callback(DtoDetailedMapper.Map(response.Data)));
+      Retry.GetAsync(ppDetailedClient, response => callback(DtoDetailedMapper.Map(response?.Data)));
     }
 
     public DtoDetailed GetDTOById(int dto_Id, string language)
@@ -184,12 +188,11 @@ namespace ASLClient
 
       DTODetailedFilterBuilder dtFilter = GetDtoFilterForPP(ppId, 1, 10); // coded
       DowntimeOccasionDetailedClient dtoDetailedClient = new DowntimeOccasionDetailedClient(aslUrl, ppId.ToString(), period, 0, dtFilter);
-      // Unlike the other getters, a null response here throws instead of being mapped.
-      List<DtoDetailed> result = DtoDetailedMapper.Map(Retry.Get(dtoDetailedClient).Data);
+      List<DtoDetailed> result = DtoDetailedMapper.Map(Retry.Get(dtoDetailedClient)?.Data);
 
       dtFilter = GetDtoFilterForPP(ppId, 0, 10); // uncoded
       dtoDetailedClient = new DowntimeOccasionDetailedClient(aslUrl, ppId.ToString(), period, 0, dtFilter);
-      result.AddRange(DtoDetailedMapper.Map(Retry.Get(dtoDetailedClient).Data));
+      result.AddRange(DtoDetailedMapper.Map(Retry.Get(dtoDetailedClient)?.Data));
 
       return result;
     }
@@ -257,8 +260,8 @@ namespace ASLClient
       Log.DebugFormat("UncodedDTOCountClient URL = {0}", uccClient.URL);
 
       var response = Retry.Get(uccClient);
-      // ToDictionary throws if a place id repeats or if the response or its data is null.
-      var result = response.Data.ToDictionary(a => a.ProdPlace_Id, a => a.Count);
+      // ToDictionary throws if a place id repeats; a failed request gives an empty dictionary.
+      var result = response?.Data?.ToDictionary(a => a.ProdPlace_Id, a => a.Count) ?? new Dictionary<int, long>();
 
       return result;
     }

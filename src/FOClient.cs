@@ -117,11 +117,11 @@ namespace ASLClient {
 						foData.MultipleOrdersInfo.AddRange(orderDetails.Where(o => o.ProdPlaceId == pp));
 						if (changeOverTimeList != null && cot != null) {
 							// For multi-order places the changeover seconds are replaced by the
-							// largest value across all returned changeovers, while average, count
-							// and machine id are kept from this place's entry. Example: entries of
-							// 120 and 300 seconds give 300.
+							// largest value among this place's changeovers, while average, count
+							// and machine id are kept from this place's first entry. Example:
+							// entries of 120 and 300 seconds give 300.
 							cot = ChangeOverTimeMapper.Map(
-							                               (long) changeOverTimeList.Max(c => c.ChangeOverInSeconds),
+							                               (long) changeOverTimeList.Where(c => c.MachineId == pp).Max(c => c.ChangeOverInSeconds),
 							                               (float) cot.AverageChangeOverTime.TotalSeconds
 							                               , cot.Count, cot.MachineId);
 						}

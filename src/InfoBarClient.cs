@@ -451,10 +451,10 @@ namespace ASLClient {
         /// <returns></returns>
         bool GetPPsWithActiveOrdersFromOses(List<int> osIds, string language) {
             try {
-                var opStationsAsl = Retry.Get(new OperatorStationInfoClient(aslUrl, String.Join(",", osIds), 0), language);
-                // The result list is reset before the response is checked, so a failed lookup
+                // The result list is reset before the request, so a failed or throwing lookup
                 // leaves GetData returning an empty list.
                 result = new List<InfoBarEntity>();
+                var opStationsAsl = Retry.Get(new OperatorStationInfoClient(aslUrl, String.Join(",", osIds), 0), language);
                 if (!IsResponseSuccessNonEmpty<OperatorStationCollectionInfoDTO>(opStationsAsl)) {
                     return false;
                 }

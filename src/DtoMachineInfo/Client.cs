@@ -53,15 +53,12 @@ namespace ASLClient.DtoMachineInfo
         }
 
         /// <summary>
-        /// Double-checked add: the first Contains skips locking on the common path where the entry
-        /// already exists, and the second check inside the lock stops two threads that both missed
-        /// from adding the same id, which would make Dictionary.Add throw.
+        /// The check and the add run under one lock, so no thread reads the list or the dictionary
+        /// while another adds to them, and two threads that both miss cannot add the same id, which
+        /// would make Dictionary.Add throw.
         /// </summary>
         private void CreateNewPPEntryIfNecessary(int pp_Id)
         {
-            if (this.pp_Ids.Contains(pp_Id))
-                return;
-
             // Locking on the nested type object means every Client instance shares this one lock,
             // so adds for different clients are serialized too.
             lock (typeof(LockClass))
@@ -85,18 +82,21 @@ namespace ASLClient.DtoMachineInfo
             // Must run before the dictionary lookups below, which would throw KeyNotFoundException
             // for a place id seen for the first time.
             this.CreateNewPPEntryIfNecessary(pp_Id);
+            AsyncServicesResults results;
+            lock (typeof(LockClass))
+                results = this.asyncServicesData[pp_Id];
 
             var services = this.GetNecessaryServicesForConfig(configuration);
 
             // Only the services whose mapped fields appear in the configuration are requested; the
             // refresh interval and history depth are passed on to the cached results for this
             // place.
-            this.asyncServicesData[pp_Id].RequestAsyncData(services, refreshInterval, daysToLookHistoryDeep);
+            results.RequestAsyncData(services, refreshInterval, daysToLookHistoryDeep);
 
             // Reads whatever is currently cached for this place, so services that were not
             // requested or have no data yet come back as empty sequences mapped to null or empty
             // lists.
-            var tempResult = this.FillResultFromAsyncData(this.asyncServicesData[pp_Id]);
+            var tempResult = this.FillResultFromAsyncData(results);
 
             return tempResult;
         }

@@ -115,7 +115,7 @@ namespace ASLClient.Mapper
         ScrappedAmount = amountsToGroup?.Sum(a => a.ScrappedAmount) ?? 0,
         AmountGoal = amountsToGroup?.Sum(a => a.AmountGoal) ?? 0,
         ApprovedAmountGoal = amountsToGroup?.Sum(a => a.ApprovedAmountGoal) ?? 0,
-        Units = (amountsToGroup?.Select(a => a.Units).Distinct().Count() <= 1) ? amountsToGroup.First().Units : systemUnits,
+        Units = (amountsToGroup?.Select(a => a.Units).Distinct().Count() == 1) ? amountsToGroup.First().Units : systemUnits,
         SystemUnits = systemUnits,
         Machine_Id = machineId
       };

@@ -207,9 +207,8 @@ namespace ASLClient.Mapper
         }
 
         /// <summary>
-        /// Merges several records into one. Durations are summed and every numeric figure is
-        /// averaged by planned production time. An empty list throws InvalidOperationException from
-        /// First(), and only a null list returns null.
+        /// Merges several records into one. Durations and amounts are summed and every other
+        /// numeric figure is averaged by planned production time. Only a null list returns null.
         /// </summary>
         public static oeeClient Aggregate(List<oeeClient> oeeData)
         {
@@ -217,7 +216,7 @@ namespace ASLClient.Mapper
                 return new oeeClient
                 {
                     ProdPlace_Id = 0,
-                    PeriodKeyId = oeeData.First().PeriodKeyId,
+                    PeriodKeyId = oeeData.FirstOrDefault()?.PeriodKeyId,
                     PlanProdTimeSpan = oeeData.SumTimeSpans(oee => oee.PlanProdTimeSpan),
                     TotalTimeSpan = oeeData.SumTimeSpans(oee => oee.TotalTimeSpan),
                     AvailTimeSpan = oeeData.SumTimeSpans(oee => oee.AvailTimeSpan),
@@ -236,8 +235,8 @@ namespace ASLClient.Mapper
                     Availability = SumUpWeightedByPlanProdTime(oeeData, oee => oee.Availability),
                     OEE_capped = SumUpWeightedByPlanProdTime(oeeData, oee => oee.OEE_capped),
                     OEE = SumUpWeightedByPlanProdTime(oeeData, oee => oee.OEE),
-                    TotalScrappedAmount = SumUpWeightedByPlanProdTime(oeeData, oee => oee.TotalScrappedAmount),
-                    TotalProducedAmount = SumUpWeightedByPlanProdTime(oeeData, oee => oee.TotalProducedAmount),
+                    TotalScrappedAmount = oeeData.Sum(oee => oee.TotalScrappedAmount),
+                    TotalProducedAmount = oeeData.Sum(oee => oee.TotalProducedAmount),
                     ProductionTimeWithinOrdersSpan = oeeData.SumTimeSpans(oee => oee.ProductionTimeWithinOrdersSpan),
                     ProductionTimeAfterSystemLossSpan = oeeData.SumTimeSpans(oee => oee.ProductionTimeAfterSystemLossSpan),
                     ProductionTimeOutsideOrdersSpan = oeeData.SumTimeSpans(oee => oee.ProductionTimeOutsideOrdersSpan),

@@ -58,7 +58,10 @@ namespace ASLClient.Mapper
                     Average = TimeSpan.FromMinutes(data.Average(d => d.AverageMin)),
                     Shortest = TimeSpan.FromMinutes(data.Min(d => d.ShortestMin)),
                     Longest = TimeSpan.FromMinutes(data.Max(d => d.LongestMin)),
-                    Goal = TimeSpan.FromMinutes(data.Sum(d => d.GoalMin)),
+                    Goal = TimeSpan.FromMinutes(
+                        data
+                        .GroupBy(c => new { c.MachineId, c.ProductNumber })
+                        .Select(g => g.FirstOrDefault()).Sum(d => d.GoalMin)),
                     AccumulatedGoal = TimeSpan.FromMinutes(
                         data
                         .GroupBy(c => new { c.MachineId, c.ProductNumber })

@@ -141,6 +141,8 @@ namespace ASLClient.Tests
             Assert.Null(client.ImportArticleBatch(new List<Article> { New(0, "N", "n") }));
             Assert.Empty(client.GetLastUsedArticles(100, null, 0));
             Assert.Null(client.GetOsRelatedArticles(100));
+            Assert.Null(client.GetOsRelatedArticle(100, 2));
+            Assert.Null(client.GetOsRelatedArticle(100, "A-2"));
         }
 
         [Fact]

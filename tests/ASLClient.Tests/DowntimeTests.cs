@@ -203,6 +203,16 @@ namespace ASLClient.Tests
                 Assert.Null(result.ProdPlaceStatus[3]);
                 Assert.Equal(new[] { true, false, false }, new[] { result.HasMdt[1], result.HasMdt[2], result.HasMdt[3] });
             }
+            using (var service = Serve(data))
+            {
+                // The service answers only after the 4 s wait: the result stays as it was returned.
+                ProdPlaceAndMdtStatus late;
+                lock (service.Server.SyncRoot)
+                    late = new DTO2Client(service.Url).GetData(L(1, 2), "en");
+                System.Threading.Thread.Sleep(1000);
+                Assert.Null(late.ProdPlaceStatus[1]);
+                Assert.False(late.HasMdt[1]);
+            }
         }
 
         private static object Types(int pp, string locale, params string[] names) =>
@@ -266,8 +276,8 @@ namespace ASLClient.Tests
             }
             // No server: every attempt throws, so Retry gives no response at all.
             Assert.Empty(client.GetDTOs(L(1), new DTOFilter(), 0, "en", false));
-            Assert.Throws<NullReferenceException>(() => types.GetChangeOverTypesData());
-            Assert.Throws<NullReferenceException>(() => client.GetDtosAfterSplitTimeByPP(1, Z(8)));
+            Assert.Empty(types.GetChangeOverTypesData());
+            Assert.Empty(client.GetDtosAfterSplitTimeByPP(1, Z(8)));
         }
 
         [Fact]

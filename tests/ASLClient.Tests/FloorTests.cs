@@ -54,7 +54,7 @@ namespace ASLClient.Tests
         private static object Downtime(int pp, int lossType, double seconds, string name) =>
             new { ProdPlace_Id = pp, DTTypeId = lossType + 10, DTTypeName = name, LossType = lossType, DowntimeTime = seconds, BeginTime = "2024-05-06T09:00:00", TimeZone = Berlin };
 
-        /// <summary>Place 1 runs one order, place 3 two (changeovers of 200 and 300 s); place 9 is unknown.</summary>
+        /// <summary>Place 1 runs one order (changeover of 400 s), place 3 two (200 and 300 s); place 9 is unknown.</summary>
         private static object Floor() => new
         {
             ProdPlaceStatus = new[] { new { ProdPlace_Id = 1, Status = 1 }, new { ProdPlace_Id = 3, Status = 2 } },
@@ -65,7 +65,7 @@ namespace ASLClient.Tests
             LastDTOsWithCSFields = new[] { Downtime(1, 1, 60, "Jam"), Downtime(3, 2, 30, "Tool") },
             ChangeOverTime = new[]
             {
-                new { ProdPlace_Id = 1, ChangeOverTime = 120, AverageChangeOverTime = 100, Count = 1 },
+                new { ProdPlace_Id = 1, ChangeOverTime = 400, AverageChangeOverTime = 100, Count = 1 },
                 new { ProdPlace_Id = 3, ChangeOverTime = 200, AverageChangeOverTime = 150, Count = 2 },
                 new { ProdPlace_Id = 3, ChangeOverTime = 300, AverageChangeOverTime = 250, Count = 1 }
             },
@@ -111,7 +111,7 @@ namespace ASLClient.Tests
                 Assert.Equal(new[] { 10.5, 2.0 }, client.GetSpeedForLast5Min(places, Lang).Select(s => s.SpeedInDefaultUnits));
                 Assert.Equal(new[] { 9.0, 1.5 }, client.GetPaceWithGoalForLast5Min(places, Lang).Select(p => p.Pace));
                 Assert.Equal(new[] { "Jam", "Tool" }, client.GetDtoWithCSForLastSecond(places, Lang).Select(d => d.DTTypeName));
-                Assert.Equal(new[] { 120.0, 200.0, 300.0 }, client.GetChangeOverForActiveOrderBatch(places, Lang).Select(c => c.ChangeOverInSeconds));
+                Assert.Equal(new[] { 400.0, 200.0, 300.0 }, client.GetChangeOverForActiveOrderBatch(places, Lang).Select(c => c.ChangeOverInSeconds));
                 Assert.Equal(new[] { "PO-31", "PO-32" }, client.GetActiveOrderDetails(3, Lang).Select(o => o.OrderNo));
                 Assert.Equal(("Colour", "red"), (client.GetActiveOrderDetails(3, Lang)[0].CS2Name, client.GetActiveOrderDetails(3, Lang)[0].CS2));
                 Assert.Equal(new long[] { 11, 31, 32 }, client.GetActiveOrderDetails(places, Lang).Select(o => o.OrderId));
@@ -138,7 +138,7 @@ namespace ASLClient.Tests
                 Assert.Equal(9.0, single.PaceLast5MinWithGoal.Pace);
                 Assert.Equal("Jam", single.Dto.DTTypeName);
                 Assert.Equal(0.8, single.Oee.OEE);
-                Assert.Equal(120, single.ChangeOverTimeInfo.ChangeOverInSeconds);
+                Assert.Equal(400, single.ChangeOverTimeInfo.ChangeOverInSeconds);
 
                 var multi = data[3];
                 Assert.True(multi.SupportsMultipleOrders);

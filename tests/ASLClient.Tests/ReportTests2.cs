@@ -332,5 +332,22 @@ namespace ASLClient.Tests
                 Assert.Empty(tasks[2].SubTasks);
             }
         }
+
+        [Fact]
+        public void Aggregates_SumAmountsAndCountEachProductGoalOnce()
+        {
+            var empty = ASLClient.Mapper.AmountMapper.Aggregate(new List<Amount>(), 1, "pcs");
+            Assert.Equal((0m, "pcs"), (empty.TotalProducedAmount, empty.Units));
+            var oee = ASLClient.Mapper.OeeMapper.Aggregate(new List<Oee>
+            {
+                new Oee { PlanProdTimeSpan = TimeSpan.FromHours(3), TotalProducedAmount = 300, TotalScrappedAmount = 6 },
+                new Oee { PlanProdTimeSpan = TimeSpan.FromHours(1), TotalProducedAmount = 100, TotalScrappedAmount = 2 }
+            });
+            Assert.Equal((400.0, 8.0), (oee.TotalProducedAmount, oee.TotalScrappedAmount));
+            ProductChangeover Type(string type) => new ProductChangeover
+                { Type = type, MachineId = 1, ProductNumber = "P", Count = 1, Total = TimeSpan.FromMinutes(20), Goal = TimeSpan.FromMinutes(30) };
+            var total = ASLClient.Mapper.ProductChangeoverMapper.Aggregate(new List<ProductChangeover> { Type("Tool"), Type("Clean") });
+            Assert.Equal((40.0, 30.0), (total.TotalMin, total.GoalMin));
+        }
     }
 }
