@@ -28,8 +28,7 @@ namespace ASLClient {
 
 					OrderInfoClient client = new OrderInfoClient(aslUrl, prodplaceIdList, maxAge);
 					log.DebugFormat("OrderInfoClient URL = {0}", client.URL);
-					var result = Retry.Get(client);
-					var orderInfo = result.Data;
+					var orderInfo = Retry.Get(client).Data;
 					// No order data yields an empty list rather than null.
 					if (orderInfo == null) {
 						return orders;

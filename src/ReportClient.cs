@@ -489,8 +489,8 @@ namespace ASLClient
 
             // Start of the week four weeks back. Both the 3 week and the 4 week filters begin
             // here.
-            var dateLastWeekStart = today.StartOfWeek(selection.TimeConfig.FirstDayOfWeek).AddDays(-4 * 7);
-            var Last3Weeks4WeeksAgoStart = dateLastWeekStart.Add(selection.TimeConfig.StartTimeOfWeek);
+            var date4WeeksAgoWeekStart = today.StartOfWeek(selection.TimeConfig.FirstDayOfWeek).AddDays(-4 * 7);
+            var Last3Weeks4WeeksAgoStart = date4WeeksAgoWeekStart.Add(selection.TimeConfig.StartTimeOfWeek);
             // 21 days after the start, minus one second, so three whole weeks end just before the
             // week three weeks ago.
             var Last3Weeks4WeeksAgoEnd = Last3Weeks4WeeksAgoStart.AddDays(3 * 7).AddSeconds(-1);
@@ -687,20 +687,14 @@ namespace ASLClient
         public Dictionary<int, List<OrderStat>> GetOrdersStatisticsOeeByPp(int timeUnitCoeff)
         {
             return GetOrdersStatisticsOeeByMachine(this.prodplaceIds, this.ordersStatisticsOEEByPp,
-                ppId => {
-                    var ppIdStr = ppId.ToString();
-                    return GetSelectionFilter(prodPlaceId: ppIdStr);
-                },
+                ppId => GetSelectionFilter(prodPlaceId: ppId.ToString()),
                 timeUnitCoeff);
         }
 
         public Dictionary<int, List<OrderStat>> GetOrdersStatisticsOeeByOs(int timeUnitCoeff)
         {
             return GetOrdersStatisticsOeeByMachine(this.operatorStationIds, this.ordersStatisticsOEEByOs,
-                osId => {
-                    var osIdStr = osId.ToString();
-                    return GetSelectionFilter(osId: osIdStr);
-                },
+                osId => GetSelectionFilter(osId: osId.ToString()),
                 timeUnitCoeff);
         }
 
@@ -744,14 +738,14 @@ namespace ASLClient
                     return new List<PeriodicData<OrderHistoryStat>>();
                 }
 
-                var periodicInerval = period == PeriodicSelectionType.NotSet
+                var periodicInterval = period == PeriodicSelectionType.NotSet
                     ? selection.TimeSelection.PeriodicSelection
                     : period;
 
                 ordersPeriodicData =
                     aslData.Get(() =>
                             new OrderHistoryStatisticsClient(this.aslUrl, aslFilter,
-                CreateAslPeriodGrouping(periodicInerval),
+                CreateAslPeriodGrouping(periodicInterval),
                                 new List<OrderStatisticsField>
                                 {
                         OrderStatisticsField.TotalReducedPlannedTime,
@@ -761,7 +755,7 @@ namespace ASLClient
                             order.PeriodEndTime == selection.TimeSelection.SelectedTime.ToDate
                                 ? order.PeriodEndTime
                                 : order.PeriodEndTime.AddSeconds(-1),
-                            periodNameGetter(periodicInerval, order.PeriodStartTime, false),
+                            periodNameGetter(periodicInterval, order.PeriodStartTime, false),
                             order.ProdPlace_Id, order.Map()))
                         .OrderBy(order => order.PeriodStart)
                         .ToList();
@@ -981,7 +975,7 @@ namespace ASLClient
                                 this.periodNameGetter(
                                     this.selection.TimeSelection.PeriodicSelection,
                                     pth.PeriodStart, false), pth.ProdPlace_Id, pth.Map()))
-                            .OrderBy(oee => oee.PeriodStart)
+                            .OrderBy(pth => pth.PeriodStart)
                             .ToList();
                 }
 
@@ -1259,11 +1253,10 @@ namespace ASLClient
             {
                 if (this.downtimeStatisticsByPP.ContainsKey(ppId) == false)
                 {
-                    var ppIdStr = ppId.ToString();
-                    DataFilter aslFilter = this.GetSelectionFilter(from: null, to: null, prodPlaceId: ppIdStr);
+                    DataFilter ppFilter = this.GetSelectionFilter(prodPlaceId: ppId.ToString());
 
                     var list = aslData.Get(() =>
-                            new DowntimeStatisticsClient(this.aslUrl, aslFilter, MAX_AGE_SECS, null))
+                            new DowntimeStatisticsClient(this.aslUrl, ppFilter, MAX_AGE_SECS, null))
                         .Map();
 
                     if (list != null)
@@ -1357,7 +1350,7 @@ namespace ASLClient
 
             if (this.dtTypesPeriodicData == null)
             {
-                var list = this.aslData.Get(() =>
+                this.dtTypesPeriodicData = this.aslData.Get(() =>
                         new DtTypesWithMostDtTimesHistoryClient(this.aslUrl, this.aslFilter,
                             this.CreateAslPeriodGrouping(this.selection.TimeSelection.PeriodicSelection),
                             MAX_AGE_SECS))?
@@ -1368,7 +1361,6 @@ namespace ASLClient
                             hist.ProdPlace_Id,
                             dtts.DtTypes.Select(dtt => DowntimeTypeStatMapper.Map(hist.ProdPlace_Id, dtt)).ToList())))
                         .ToList();
-                this.dtTypesPeriodicData = list;
             }
 
             return this.dtTypesPeriodicData;
@@ -1411,10 +1403,9 @@ namespace ASLClient
         {
             if (this.dtoList == null || this.dtoList.Any() == false)
             {
-                var downtimeOccasionList = this.aslData.Get(() =>
+                return this.dtoList = this.aslData.Get(() =>
                     new DowntimeOccasionDetailedClient(this.aslUrl, this.aslFilter,
-                        MAX_AGE_SECS, true, this.EntityTypeToFactoryDivision(machineType), 0));
-                return this.dtoList = downtimeOccasionList.Map();
+                        MAX_AGE_SECS, true, this.EntityTypeToFactoryDivision(machineType), 0)).Map();
             }
             return this.dtoList;
         }
@@ -1595,11 +1586,11 @@ namespace ASLClient
                     {
                         // Only the first node whose id matches the production place id is used,
                         // and its name is what is passed on.
-                        var operatorStationName = this.factoryStructure.SelectMany(s => s.Children)
+                        var prodplaceName = this.factoryStructure.SelectMany(s => s.Children)
                         .SelectMany(d => d.Children)
                         .SelectMany(os => os.Children)
                         .FirstOrDefault(pp => pp.Id == prodplaceId).Name;
-                        return OT_TaskMapper.Map(operatorStationName, group);
+                        return OT_TaskMapper.Map(prodplaceName, group);
                     }).SelectMany(groups => groups).ToList();
             }
 

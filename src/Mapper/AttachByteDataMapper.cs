@@ -13,10 +13,9 @@ namespace ASLClient.Mapper
         /// </summary>
         public static AttachByteData Map(AttachmentDTO asl)
         {
-            byte[] data = null;
             if (asl != null)
             {
-                data = Convert.FromBase64String(asl.Attachment);
+                var data = Convert.FromBase64String(asl.Attachment);
 
                 return new AttachByteData 
                 {

@@ -16,8 +16,8 @@ namespace ASLClient.Mapper
 
 			// Each byte becomes one char, so the text is read as Latin-1; a link counts as valid
 			// only if it reads as a local path or a URI, otherwise the type becomes Unknown.
-			var stingFromData = string.Join(string.Empty, data.ToList().Select(b => (char)b));
-			return stingFromData.IsLocalPath() || stingFromData.IsUri() ? AttachmentDataType.LinkDB : AttachmentDataType.Unknown;
+			var dataString = string.Join(string.Empty, data.ToList().Select(b => (char)b));
+			return dataString.IsLocalPath() || dataString.IsUri() ? AttachmentDataType.LinkDB : AttachmentDataType.Unknown;
 		}
 
 		private static string MapData(AttachmentDataType dataType, byte[] data)
