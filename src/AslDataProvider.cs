@@ -37,7 +37,7 @@ namespace ASLClient
 
         public AslDataProvider(AxLog log, DateRange wholePeriod, GlobalizationInfo globalization)
         {
-            aslWholeTimerange = ASL.Client.ASLPeriodFactory.Range(wholePeriod.FromDate, wholePeriod.ToDate);
+            aslWholeTimerange = ASLPeriodFactory.Range(wholePeriod.FromDate, wholePeriod.ToDate);
 
             aslCrossTimerange = CrossThePeriod(aslWholeTimerange);
 
@@ -59,25 +59,23 @@ namespace ASLClient
         /// </summary>
         private (T, bool) CheckInAslResultsCache<T>(string clientUrl) where T : class
         {
-            var response = cache[clientUrl];
+            var cachedUsage = cache[clientUrl];
 
-            if (response == null)
+            if (cachedUsage == null)
             {
                 return (null, false);
             }
 
-            var serviceResponse = response?.Info as ServiceResponse<T>;
+            var serviceResponse = cachedUsage?.Info as ServiceResponse<T>;
 
             if (serviceResponse == null)
             {
-                log.Error($"Wrong response type {response?.Info.GetType()}" +
+                log.Error($"Wrong response type {cachedUsage?.Info.GetType()}" +
                           $" or no response while should be {typeof(ServiceResponse<T>)} " +
                           $"for request {clientUrl}");
             }
 
-            var result = serviceResponse == null ? null : serviceResponse.Data;
-                
-            return (result, true);
+            return (serviceResponse?.Data, true);
         }
 
         private int requestsCount;
@@ -199,7 +197,7 @@ namespace ASLClient
         public T GetWithPeriod<T>(
             getClientWithPeriodDelegate<T> getClient, DateRange fromTo, bool useCrossedPeriod) where T : class, System.Collections.IList
         {
-            var aslTimeRange = ASL.Client.ASLPeriodFactory.Range(fromTo.FromDate, fromTo.ToDate);
+            var aslTimeRange = ASLPeriodFactory.Range(fromTo.FromDate, fromTo.ToDate);
 
             if (useCrossedPeriod)
             {

@@ -144,7 +144,7 @@ namespace ASLClient
                     orderNr: orderId.ToString())).Fetch();
             // Returns null, not an empty sequence, when the response or its data is missing.
             // Unlike the other fetches, this call does not use Retry and has no try/catch.
-            return stats?.Data?.ConvertAll(orderStat => orderStat.ProdPlace_Id);
+            return stats?.Data?.ConvertAll(changeover => changeover.ProdPlace_Id);
         }
 
         public string GetVersion()
@@ -162,7 +162,7 @@ namespace ASLClient
             return string.Empty;
         }
 
-        public bool IsResponseSuccessNonEmpty<T>(ASL.Abstract.ServiceResponse<System.Collections.Generic.List<T>> r)
+        public bool IsResponseSuccessNonEmpty<T>(ASL.Abstract.ServiceResponse<List<T>> r)
         {
             // A null ResponseInfo throws here rather than returning false.
             return r != null && r.ResponseInfo.IsSuccess && r.Data != null && r.Data.Count > 0;

@@ -42,8 +42,7 @@ namespace ASLClient
             // once per group, so a lazy sequence would be evaluated again each time.
             var inPpIds = data.Where(g => prodPlaceIds.Contains(g.ProdPlace_Id));
             var flattenHierarchy = inPpIds.SelectMany(g => g.DowntimeTypes);
-            var mappedToPrimitive = DowntimeTypeDetailedMapper.Map(flattenHierarchy);
-            return mappedToPrimitive;
+            return DowntimeTypeDetailedMapper.Map(flattenHierarchy);
         }
 
         public List<DowntimeType> GetChangeOverTypesData()

@@ -41,32 +41,31 @@ namespace ASLClient
             // returned, so callers can get a partly populated result.
             try
             {
-                string url = pp_id.ToString();
-                string fp_period = period;
+                string ppIdStr = pp_id.ToString();
 
-                var oeeResponse = Retry.Get<List<OEEDTO>>(new OEEClient(aslUrl, url, fp_period, maxAge), language);
+                var oeeResponse = Retry.Get<List<OEEDTO>>(new OEEClient(aslUrl, ppIdStr, period, maxAge), language);
                 psiData.OEE = OeeMapper.Map(oeeResponse?.Data?.FirstOrDefault());
 
-                var amountResponse = Retry.Get<List<AmountWithGoalDTO>>(new AmountWithGoalClient(aslUrl, url, fp_period, maxAge), language);
+                var amountResponse = Retry.Get<List<AmountWithGoalDTO>>(new AmountWithGoalClient(aslUrl, ppIdStr, period, maxAge), language);
                 psiData.Amounts = AmountMapper.Map(amountResponse?.Data?.FirstOrDefault(), "");
 
-                var periodResponse = Retry.Get<List<PeriodDatesDTO>>(new PeriodDatesClient(aslUrl, url, fp_period, maxAge), language);
+                var periodResponse = Retry.Get<List<PeriodDatesDTO>>(new PeriodDatesClient(aslUrl, ppIdStr, period, maxAge), language);
                 psiData.Period = PeriodDatesMapper.Map(periodResponse?.Data?.FirstOrDefault());
 
-                var teamResponse = Retry.Get<List<TeamCalendarEventDTO>>(new TeamCalendarClient(aslUrl, url, fp_period, maxAge), language);
+                var teamResponse = Retry.Get<List<TeamCalendarEventDTO>>(new TeamCalendarClient(aslUrl, ppIdStr, period, maxAge), language);
                 psiData.Team = ShiftMapper.Aggregate(teamResponse?.Data);
 
                 // Zero and the two false flags are passed as given; only the loss-type filter and
                 // maxAge vary with the caller.
-                var dtoResponse = Retry.Get<List<DowntimeOccasionDTO>>(new DTOFilteredListClient(aslUrl, url, fp_period, 0, false, false, cDtoLossTypeFilter, maxAge), language);
+                var dtoResponse = Retry.Get<List<DowntimeOccasionDTO>>(new DTOFilteredListClient(aslUrl, ppIdStr, period, 0, false, false, cDtoLossTypeFilter, maxAge), language);
                 psiData.DTOs = DtoMapper.Map(dtoResponse?.Data);
 
                 // History is asked for in 3600-second buckets, 24 of them, which gives hourly
                 // figures over a day.
-                var amountHistory = Retry.Get<List<AmountHistoryRecordDTO>>(new AmountHistoryClient(aslUrl, url, fp_period, 3600, 24, maxAge), language);
+                var amountHistory = Retry.Get<List<AmountHistoryRecordDTO>>(new AmountHistoryClient(aslUrl, ppIdStr, period, 3600, 24, maxAge), language);
                 psiData.AmountHistory = AmountHistoryRecordMapper.Map(amountHistory?.Data);
 
-                var speedResponse = Retry.Get<List<SpeedDTO>>(new SpeedClient(aslUrl, url, fp_period, maxAge), language);
+                var speedResponse = Retry.Get<List<SpeedDTO>>(new SpeedClient(aslUrl, ppIdStr, period, maxAge), language);
                 psiData.SpeedData = SpeedMapper.Map(speedResponse?.Data?.FirstOrDefault());
             }
             catch (Exception ex)
@@ -84,22 +83,22 @@ namespace ASLClient
         {
             try
             {
-                string url = pp_id.ToString();
+                string ppIdStr = pp_id.ToString();
 
-                var orderInfoResponse = Retry.Get<List<OrderInfoDetailedDTO>>(new OrderInfoDetailedClient(aslUrl, url, maxAge), language);
+                var orderInfoResponse = Retry.Get<List<OrderInfoDetailedDTO>>(new OrderInfoDetailedClient(aslUrl, ppIdStr, maxAge), language);
                 // With multiple-order support every active order is covered; otherwise only the
                 // current one is.
-                ASLPeriod fp_period = supportMultipleOrder ? ASLPeriod.ActiveOrders : ASLPeriod.CurrentOrder;
-                string durationLookFurthur = ASL.Client.ASLPeriodFactory.Duration(ASLPeriodTimeUnit.DayKp, daysToLookHistoryDeep);
+                ASLPeriod orderPeriod = supportMultipleOrder ? ASLPeriod.ActiveOrders : ASLPeriod.CurrentOrder;
+                string durationLookFurther = ASLPeriodFactory.Duration(ASLPeriodTimeUnit.DayKp, daysToLookHistoryDeep);
                 // Speed is read over the combined "max" of a lookback of daysToLookHistoryDeep
                 // days and the order period, so it can reach back further than the order itself.
-                string combinedPeriodToFetchSpeedInfo = ASL.Client.ASLPeriodFactory.Combined("max", durationLookFurthur, fp_period);
+                string combinedPeriodToFetchSpeedInfo = ASLPeriodFactory.Combined("max", durationLookFurther, orderPeriod);
 
-                var amountResponse = Retry.Get<List<AmountWithGoalDTO>>(new AmountWithGoalClient(aslUrl, url, fp_period, maxAge), language);
+                var amountResponse = Retry.Get<List<AmountWithGoalDTO>>(new AmountWithGoalClient(aslUrl, ppIdStr, orderPeriod, maxAge), language);
                 // Period dates here are filtered through a DataFilter keyed on the place id, not
                 // the bare id string used by the other calls.
-                var periodResponse = Retry.Get<List<PeriodDatesDTO>>(new PeriodDatesClient(aslUrl, new DataFilter(pp_id: url), fp_period, maxAge), language);
-                var speedResponse = Retry.Get<List<SpeedDTO>>(new SpeedClient(aslUrl, url, combinedPeriodToFetchSpeedInfo, maxAge), language);
+                var periodResponse = Retry.Get<List<PeriodDatesDTO>>(new PeriodDatesClient(aslUrl, new DataFilter(pp_id: ppIdStr), orderPeriod, maxAge), language);
+                var speedResponse = Retry.Get<List<SpeedDTO>>(new SpeedClient(aslUrl, ppIdStr, combinedPeriodToFetchSpeedInfo, maxAge), language);
 
                 return new PSIData
                 {

@@ -22,15 +22,15 @@ namespace ASLClient
         public string GetCurrentTeamName(int prodplaceId)
         {
             var errPrefix = $"TeamInfoClient(ppId={prodplaceId}) ";
-            var aslResponse = new TeamInfoClient(aslUrl, prodplaceId.ToString())
+            var teamInfos = new TeamInfoClient(aslUrl, prodplaceId.ToString())
                 .As<TeamInfoDTO>()
-                .OnRequestFailed(_ => log.Error($"{errPrefix}can\'t request \'{aslUrl}\'"))
-                .OnGetResponseFailed(_ => Log.Error($"{errPrefix}can\'t get response"))
+                .OnRequestFailed(_ => log.Error($"{errPrefix}can't request '{aslUrl}'"))
+                .OnGetResponseFailed(_ => Log.Error($"{errPrefix}can't get response"))
                 .OnNullData(_ => Log.Error($"{errPrefix}no data returned at all"))
                 .OnDataEmptyList(() => Log.Error($"{errPrefix}returned empty list of data"))
                 .GetData();
 
-            return aslResponse?.FirstOrDefault()?.TeamName;
+            return teamInfos?.FirstOrDefault()?.TeamName;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace ASLClient.Mapper
                 throw new ArgumentNullException("Start or end of AmountHistoryRecordDTO is null");
             }
 
-            var res = new AmountHistoryRecord
+            return new AmountHistoryRecord
             {
                 ProdPlaceId = amount.ProdPlace_Id,
                 StartOfPeriod = amount.StartOfPeriod?.GetZoned(amount.TimeZone.GetTZ()),
@@ -37,7 +37,6 @@ namespace ASLClient.Mapper
                 ApprovedAmountGoal = amount.ApprovedAmountGoal,
                 Units = amount.Units
             };
-            return res;
         }
 
         public static List<AmountHistoryRecord> Map(IEnumerable<AmountHistoryRecordDTO> list)

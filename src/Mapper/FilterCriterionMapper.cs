@@ -90,7 +90,7 @@ namespace ASLClient.Mapper
       return null;
     }
 
-    public static List<FilterCriterion<ASLArticleField>> MapToAsl(this System.Collections.Generic.IEnumerable<BRATAFEN.BL.Common.Classes.FilterCriterion<ArticleField>> list)
+    public static List<FilterCriterion<ASLArticleField>> MapToAsl(this IEnumerable<BRATAFEN.BL.Common.Classes.FilterCriterion<ArticleField>> list)
     {
       if (list == null) return null;
       // Uses the base-type overload, so every element is dispatched by its runtime type.
