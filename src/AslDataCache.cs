@@ -16,9 +16,7 @@ namespace ASLClient
             {
                 TrimOldData();
 
-                IAslClientUsage result = null;
-
-                return cache.TryGetValue(url, out result) ? result : null;
+                return cache.TryGetValue(url, out var result) ? result : null;
             }
             set
             {
@@ -57,15 +55,13 @@ namespace ASLClient
 
                 // Entries without ResponseInfo compare as not older and are kept.
                 var keysTrimmed = cache
-                    .Where(dictionary => dictionary.Value.ResponseInfo?.RequestEndTime < newGatherTime)
-                    .Select(dictionary => dictionary.Key)
+                    .Where(entry => entry.Value.ResponseInfo?.RequestEndTime < newGatherTime)
+                    .Select(entry => entry.Key)
                     .Distinct().ToList();
 
                 keysTrimmed.ForEach(url =>
                 {
-                    IAslClientUsage val;
-
-                    cache.TryRemove(url, out val);
+                    cache.TryRemove(url, out _);
                 });
             }
         }

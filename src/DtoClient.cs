@@ -37,7 +37,7 @@ namespace ASLClient
       DTOCodedFilter codedFilter = filter as DTOCodedFilter;
       bool filterIsCoded = codedFilter != null;
 
-      DTODetailedFilterBuilder dtFilter = new DTODetailedFilterBuilder
+      return new DTODetailedFilterBuilder
                                           {
                                             RecordCount = filter.MaxCount,
                                             OSId = filter.OSId,
@@ -58,8 +58,6 @@ namespace ASLClient
                                             CS5 = filter.CS5,
                                             CS6 = filter.CS6
                                           };
-
-      return dtFilter;
     }
 
     /// <summary>
@@ -124,17 +122,17 @@ namespace ASLClient
 
     public delegate void AsyncGetCompletedEventHandler(List<DtoDetailed> result, Exception requestException);
 
-    private void GetDTOsAsync(List<int> loggedInOses, DTOFilter filter, int maxAgeSeconds, Action<List<DtoDetailed>> callback, bool coded)
+    private void GetDTOsAsync(List<int> loggedInPps, DTOFilter filter, int maxAgeSeconds, Action<List<DtoDetailed>> callback, bool coded)
     {
-      var ppDetailedClient = GetDTOFilteredClient(loggedInOses, filter, maxAgeSeconds, coded);
+      var dtoDetailedClient = GetDTOFilteredClient(loggedInPps, filter, maxAgeSeconds, coded);
       // With no client the callback gets an empty list, as GetDTOs returns.
-      if (ppDetailedClient == null)
+      if (dtoDetailedClient == null)
       {
         callback(new List<DtoDetailed>());
         return;
       }
 
-      Retry.GetAsync(ppDetailedClient, response => callback(DtoDetailedMapper.Map(response?.Data)));
+      Retry.GetAsync(dtoDetailedClient, response => callback(DtoDetailedMapper.Map(response?.Data)));
     }
 
     public DtoDetailed GetDTOById(int dto_Id, string language)
@@ -261,9 +259,7 @@ namespace ASLClient
 
       var response = Retry.Get(uccClient);
       // ToDictionary throws if a place id repeats; a failed request gives an empty dictionary.
-      var result = response?.Data?.ToDictionary(a => a.ProdPlace_Id, a => a.Count) ?? new Dictionary<int, long>();
-
-      return result;
+      return response?.Data?.ToDictionary(a => a.ProdPlace_Id, a => a.Count) ?? new Dictionary<int, long>();
     }
 
     /// <summary>

@@ -136,7 +136,7 @@ namespace ASLClient.DtoMachineInfo
 
         private Task AskForResultsIfNeeded<T>(IEnumerable<AsyncService> servicesList,  //для каких сервисов сегодня надо выполнить работу?
              AsyncService service, DateTime nowDate, int interval,
-            Func<int, ASLClientBase<List<T>>> GetASLClient)
+            Func<int, ASLClientBase<List<T>>> getAslClient)
         {
             // A null task means nothing was started; RequestAsyncData drops nulls before waiting.
             if (!servicesList.Contains(service))
@@ -151,7 +151,7 @@ namespace ASLClient.DtoMachineInfo
 
             // The client is built on the calling thread, so a failing constructor throws out of
             // RequestAsyncData after this entry is already marked as waiting.
-            var client = GetASLClient.Invoke(interval);
+            var client = getAslClient(interval);
 
             // Exceptions thrown inside the task stay in the returned task; if one escapes,
             // SetNewData is never reached, isAsyncWaiting stays true and this service is never
@@ -177,13 +177,10 @@ namespace ASLClient.DtoMachineInfo
             string longHistoryPeriod =
                ASLPeriodFactory.Combined("max",
                    ASLPeriodFactory.Duration(ASLPeriodTimeUnit.Day, daysToLookHistoryDeep),
-                   ASL.Abstract.ASLPeriod.CurrentOrder);
+                   ASLPeriod.CurrentOrder);
 
             DataFilter CurrentOrderLimitedByMaxDurationFilter =
-                new DataFilter(
-                    (ASLPeriod.Today).ToString(),
-                    ppStr,
-                    null, null, null, null, null, null, null, null, null, null, null, null);
+                new DataFilter(ASLPeriod.Today.ToString(), ppStr);
 
             var fieldsForAmountStatistics = new List<OrderStatisticsField>
            {
@@ -265,8 +262,7 @@ namespace ASLClient.DtoMachineInfo
 
        internal IEnumerable<T> GetData<T>(AsyncService service)
         {
-            IEnumerable<T> results = data[service].GetData().Cast<T>();
-            return results;
+            return data[service].GetData().Cast<T>();
         }
 
     }

@@ -12,7 +12,7 @@ using ASLClient.Entities;
 using BRATAFEN.Data.Entities;
 using Polly;
 using BRATAFEN.Data;
-using TranslationGloablization = Translation.GlobalizationInfo;
+using TranslationGlobalization = Translation.GlobalizationInfo;
 using BRATAFEN.BL.Common.Extensions;
 using ASL.Services.Articles;
 using openASLClient = ASL.Client;
@@ -44,9 +44,9 @@ namespace ASLClient.DtoMachineInfo
         /// pp_Ids under the same lock.
         /// </summary>
         private readonly Dictionary<int, AsyncServicesResults> asyncServicesData = new Dictionary<int, AsyncServicesResults>(); 
-        private readonly List<int> pp_Ids = new System.Collections.Generic.List<int>();
+        private readonly List<int> pp_Ids = new List<int>();
 
-        public Client(AslUrl aslUrl, TranslationGloablization globalization) 
+        public Client(AslUrl aslUrl, TranslationGlobalization globalization) 
             : base(aslUrl)
         {
             this.locale = globalization.Language;
@@ -96,9 +96,7 @@ namespace ASLClient.DtoMachineInfo
             // Reads whatever is currently cached for this place, so services that were not
             // requested or have no data yet come back as empty sequences mapped to null or empty
             // lists.
-            var tempResult = this.FillResultFromAsyncData(results);
-
-            return tempResult;
+            return this.FillResultFromAsyncData(results);
         }
 
         /// <summary>
@@ -125,9 +123,7 @@ namespace ASLClient.DtoMachineInfo
                     // Pairs the service with its config fields; a service is selected when at
                     // least one of them occurs in the configuration, and an empty configuration
                     // selects none.
-                    var result = Tuple.Create(asyncService, attr.ConfigFields);
-
-                    return result;
+                    return Tuple.Create(asyncService, attr.ConfigFields);
                 })).Where(a => a != null).Where(tuple => tuple.Item2.Intersect(configuration).Any()).Select(tuple => tuple.Item1);
         }
 

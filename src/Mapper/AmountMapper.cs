@@ -108,7 +108,7 @@ namespace ASLClient.Mapper
     /// </summary>
     public static Amount Aggregate(List<Amount> amountsToGroup, int machineId, string systemUnits)
     {
-      var result = new Amount
+      return new Amount
       {
         TotalProducedAmount = amountsToGroup?.Sum(a => a.TotalProducedAmount) ?? 0,
         ApprovedAmount = amountsToGroup?.Sum(a => a.ApprovedAmount) ?? 0,
@@ -119,8 +119,6 @@ namespace ASLClient.Mapper
         SystemUnits = systemUnits,
         Machine_Id = machineId
       };
-
-      return result;
     }
   }
 }

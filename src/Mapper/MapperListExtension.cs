@@ -10,6 +10,6 @@ namespace ASLClient.Mapper
 		/// Null input gives an empty list rather than null; each item goes through map unfiltered.
 		/// </summary>
 		public static List<TTo> MapList<TFrom, TTo>(this IEnumerable<TFrom> list, Func<TFrom, TTo> map) =>
-			(list != null ? list.Select(map).ToList() : null) ?? new List<TTo>();
+			list?.Select(map).ToList() ?? new List<TTo>();
 	}
 }
