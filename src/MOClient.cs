@@ -35,7 +35,7 @@ namespace ASLClient
 				var resPeriods = Retry.Get(new ASL.Client.PeriodDatesClient(aslUrl, filter, period, maxAge)
 					, language)?.Data?.FirstOrDefault();
 
-				var ru = Retry.Get(new TeamCalendarClient(aslUrl, pp_id.ToString(), period, maxAge), language)?.Data;
+				var resTeams = Retry.Get(new TeamCalendarClient(aslUrl, pp_id.ToString(), period, maxAge), language)?.Data;
 
 				// Without lost type ids no downtime request is sent, so downtime types stay empty
 				// and the duration is 0.
@@ -52,7 +52,7 @@ namespace ASLClient
 					OEE = OeeMapper.Map(resOee),
 					Amounts = AmountMapper.Map(resAm, ""),
 					Periods = PeriodDatesMapper.Map(resPeriods),
-					Team = ShiftMapper.Aggregate(ru),
+					Team = ShiftMapper.Aggregate(resTeams),
 					Dttypes = DowntimeTypeStatMapper.Map(resDts),
 					DtosDuration = resDtos?.Sum(d => d.DowntimeTime / 60) ?? 0 //DowntimeTime is in seconds
 				};

@@ -4,7 +4,7 @@ using System.Linq;
 using ASL.Services.Services.OEE;
 using ASL.Client.Oee;
 using BRATAFEN.BL.Common.Extensions;
-using oeeClient = BRATAFEN.BL.Common.Classes.Oee;
+using Oee = BRATAFEN.BL.Common.Classes.Oee;
 
 namespace ASLClient.Mapper
 {
@@ -18,11 +18,11 @@ namespace ASLClient.Mapper
         /// <summary>
         /// Returns null for null input, so list mapping can pass items straight through.
         /// </summary>
-        public static oeeClient Map(OEEDTO oeeData)
+        public static Oee Map(OEEDTO oeeData)
         {
             if (oeeData != null)
             {
-                return new oeeClient
+                return new Oee
                 {
                     ProdPlace_Id = oeeData.ProdPlace_Id,
                     PeriodKeyId = oeeData.PeriodKeyId,
@@ -67,7 +67,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<oeeClient> Map(this IEnumerable<OEEDTO> oeeData)
+        public static List<Oee> Map(this IEnumerable<OEEDTO> oeeData)
         {
             // A null sequence gives null, not an empty list, so callers must check for null.
             if (oeeData == null)
@@ -80,11 +80,11 @@ namespace ASLClient.Mapper
         /// Same mapping as the place overload. The division id goes into ProdPlace_Id, so the
         /// client model cannot tell division records from place records.
         /// </summary>
-        public static oeeClient Map(FactoryDivisionOee oeeData)
+        public static Oee Map(FactoryDivisionOee oeeData)
         {
             if (oeeData != null)
             {
-                return new oeeClient
+                return new Oee
                 {
                     ProdPlace_Id = oeeData.FactoryDivisionId,
                     PeriodKeyId = oeeData.PeriodKeyId,
@@ -128,7 +128,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        public static List<oeeClient> Map(this IEnumerable<FactoryDivisionOee> oeeData)
+        public static List<Oee> Map(this IEnumerable<FactoryDivisionOee> oeeData)
         {
             if (oeeData == null)
                 return null;
@@ -140,11 +140,11 @@ namespace ASLClient.Mapper
         /// Detailed history records carry no IEE. IEE is set to 0 rather than null, so Aggregate
         /// weights it in as a real zero.
         /// </summary>
-        public static oeeClient Map(this OeeHistoryDetailedDto oeeData)
+        public static Oee Map(this OeeHistoryDetailedDto oeeData)
         {
             if (oeeData != null)
             {
-                return new oeeClient
+                return new Oee
                 {
                     ProdPlace_Id = oeeData.ProdPlace_Id,
                     PeriodKeyId = oeeData.PeriodKeyId,
@@ -188,7 +188,7 @@ namespace ASLClient.Mapper
             return null;
         }
 
-        private static double SumUpWeighted(IEnumerable<oeeClient> values, Func<oeeClient, double?> get, Func<oeeClient, double?> getWeight)
+        private static double SumUpWeighted(IEnumerable<Oee> values, Func<Oee, double?> get, Func<Oee, double?> getWeight)
         {
             return values.Sum(oee => get(oee).GetValueOrDefault() * getWeight(oee).GetValueOrDefault()).SafeDivisionWhenZero(values.Sum(oee => getWeight(oee).GetValueOrDefault()), 0d);
         }
@@ -199,7 +199,7 @@ namespace ASLClient.Mapper
         /// over 3600 s and 0.5 over 1200 s gives (2880 + 600) / 4800 = 0.725. When total planned
         /// time is zero, the fallback passed to SafeDivisionWhenZero is 0.
         /// </summary>
-        private static double SumUpWeightedByPlanProdTime(IEnumerable<oeeClient> values, Func<oeeClient, double?> get)
+        private static double SumUpWeightedByPlanProdTime(IEnumerable<Oee> values, Func<Oee, double?> get)
         {
             // Weight and numerator both come from PlanProdTimeSpan, so a record with zero planned
             // time has no effect on any rate.
@@ -210,10 +210,10 @@ namespace ASLClient.Mapper
         /// Merges several records into one. Durations and amounts are summed and every other
         /// numeric figure is averaged by planned production time. Only a null list returns null.
         /// </summary>
-        public static oeeClient Aggregate(List<oeeClient> oeeData)
+        public static Oee Aggregate(List<Oee> oeeData)
         {
             if (oeeData != null)
-                return new oeeClient
+                return new Oee
                 {
                     ProdPlace_Id = 0,
                     PeriodKeyId = oeeData.FirstOrDefault()?.PeriodKeyId,

@@ -12,10 +12,9 @@ namespace ASLClient
         /// </summary>
         public static InfoBarEntity FindByPP(this IEnumerable<InfoBarEntity> list, int ppId, long? orderId)
         {
-            var obj = list.FirstOrDefault(
+            return list.FirstOrDefault(
                 i => i.ProdPlaceId == ppId
                     && i.OrderId == orderId);
-            return obj;
         }
     }
 }
