@@ -61,12 +61,10 @@ namespace ASLClient
       // A flag at index i maps to CS1 + i, so flags [false, true, true] with numberOfFields 1
       // yield CS2 only. Evaluation is deferred, so the flags are read each time the result is
       // enumerated.
-      var usedCsFields = Enumerable.Range(0, osData.UsedCS.Length)
+      return Enumerable.Range(0, osData.UsedCS.Length)
         .Where(i => osData.UsedCS[i])
         .Take(numberOfFields)
-        .Select(i => (MachineInfoConfigFields)(MachineInfoConfigFields.CS1 + i));
-
-      return usedCsFields;
+        .Select(i => MachineInfoConfigFields.CS1 + i);
     }
     /// <summary>
     /// On failure timeZoneId is null and the array is empty. Callers cannot tell this apart from a
@@ -94,8 +92,7 @@ namespace ASLClient
       timeZoneId = orderData.TimeZoneId;
       Log.Info("Trying to Fetch data for Order Id - " + orderData.CurrentOrder_Id + " from Orders_CS_History Table");
       // A null mapping result becomes an empty array, so callers never receive null.
-      CSValue[] orderAttributes = ASLClient.Mapper.CSValueMapper.Map(orderData.Values, orderData.TimeZoneId.GetTZ()) ?? new CSValue[0];
-      return orderAttributes;
+      return ASLClient.Mapper.CSValueMapper.Map(orderData.Values, orderData.TimeZoneId.GetTZ()) ?? new CSValue[0];
     }
   }
 }

@@ -152,28 +152,27 @@ namespace ASLClient {
                         CycleTimeGoal = it.OpUnitTime,
                         MachineCycleTimeGoal = it.GoalCycleTimeMachine
                     };
-                    InfoBarEntity infoBarEntityFinal = infoBarEntity;
                     ZonedDateTime now = it.TimeZone.GetTZ().GetNow();
                     // An order whose start lies more than daysToLookHistoryDeep days back is
                     // flagged as not calculated. A missing start time falls back to now, giving 0
                     // days, so it is never flagged. With a depth of 7, an order started 8.5 days
                     // ago is flagged.
-                    infoBarEntityFinal.NotCalcOrderTime = (now - (infoBarEntityFinal.StartTime ?? now)).TotalDays > daysToLookHistoryDeep;
-                    infoBarEntityFinal.IsSetCommonData = true;
+                    infoBarEntity.NotCalcOrderTime = (now - (infoBarEntity.StartTime ?? now)).TotalDays > daysToLookHistoryDeep;
+                    infoBarEntity.IsSetCommonData = true;
                     var matchingProdPlaceStatus = prodplacesStatuses.FirstOrDefault(p => p.ProdPlace_Id == it.ProdPlace_Id);
                     if (matchingProdPlaceStatus != null) {
                         // Status data overrides the order's own colour. Missing texts become empty
                         // strings, not null.
-                        infoBarEntityFinal.DTTypeName = matchingProdPlaceStatus.DTTypeNameLocalized ?? string.Empty;
-                        infoBarEntityFinal.MachineStatus = matchingProdPlaceStatus.MachineStatus;
-                        infoBarEntityFinal.Status = matchingProdPlaceStatus.Status;
-                        infoBarEntityFinal.DtoColor = matchingProdPlaceStatus.Color ?? string.Empty;
-                        infoBarEntityFinal.DTTypeGroup_Id = matchingProdPlaceStatus.DTTypeGroup_Id;
-                        infoBarEntityFinal.DtoBeginTime = matchingProdPlaceStatus.DTOBeginTime.HasValue
+                        infoBarEntity.DTTypeName = matchingProdPlaceStatus.DTTypeNameLocalized ?? string.Empty;
+                        infoBarEntity.MachineStatus = matchingProdPlaceStatus.MachineStatus;
+                        infoBarEntity.Status = matchingProdPlaceStatus.Status;
+                        infoBarEntity.DtoColor = matchingProdPlaceStatus.Color ?? string.Empty;
+                        infoBarEntity.DTTypeGroup_Id = matchingProdPlaceStatus.DTTypeGroup_Id;
+                        infoBarEntity.DtoBeginTime = matchingProdPlaceStatus.DTOBeginTime.HasValue
                             ? matchingProdPlaceStatus.DTOBeginTime.Value.GetZoned(matchingProdPlaceStatus.TimeZone.GetTZ())
                             : (ZonedDateTime?) null;
                     }
-                    result.Add(infoBarEntityFinal);
+                    result.Add(infoBarEntity);
                 }
             }
             return true;
@@ -357,11 +356,11 @@ namespace ASLClient {
                     //из UpdateCommonData результат которого она использует
                     // пока просто засетим на все элементы т.к. в ASLServce DTO pace не привязано к
                     //конкретному периоду
-                    var infoBarsOfProdPLace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
-                    if (infoBarsOfProdPLace.Any()) {
+                    var infoBarsOfProdPlace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
+                    if (infoBarsOfProdPlace.Any()) {
                         bool load = periodKeys[PeriodAsl.last1H].FirstOrDefault(i => i.ProdPlace_Id == it.ProdPlace_Id) != null;
                         if (load) {
-                            foreach (var i in infoBarsOfProdPLace) {
+                            foreach (var i in infoBarsOfProdPlace) {
                                 i.IsSetPaceData = load;
                                 i.Pace = it.Pace;
                                 i.UnitsPace = it.Units;
@@ -369,7 +368,6 @@ namespace ASLClient {
                         }
                     }
                 }
-                IEnumerator<OEEDTO> enumerator;
                 foreach (var it in asyncServicesData[AsyncService.oee].Get<OEEDTO>()) {
                     var i = result.FindByPP(it.ProdPlace_Id, it.PeriodKeyId);
                     if (i != null) {
@@ -378,36 +376,28 @@ namespace ASLClient {
                     }
                 }
 
-                using (enumerator = asyncServicesData[AsyncService.oeeWeek].Get<OEEDTO>().GetEnumerator()) {
-                    while (enumerator.MoveNext()) {
-                        var it = enumerator.Current;
-
-                        var infoBarsOfProdPLace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
-                        if (infoBarsOfProdPLace.Count() != 0) {
-                            //бывает, что currentWeek у prodPlace нет, так как заказ был только-что начат
-                            var match = periodKeys[PeriodAsl.currentWeek].FirstOrDefault(i => i.ProdPlace_Id == it.ProdPlace_Id);
-                            foreach (var i in infoBarsOfProdPLace) {
-                                i.OEEWeek = match != null ? it.OEE_capped : (double?) null;
-                                i.OEEWeekGoal = it.OEEGoal;
-                            }
+                foreach (var it in asyncServicesData[AsyncService.oeeWeek].Get<OEEDTO>()) {
+                    var infoBarsOfProdPlace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
+                    if (infoBarsOfProdPlace.Count() != 0) {
+                        //бывает, что currentWeek у prodPlace нет, так как заказ был только-что начат
+                        var match = periodKeys[PeriodAsl.currentWeek].FirstOrDefault(i => i.ProdPlace_Id == it.ProdPlace_Id);
+                        foreach (var i in infoBarsOfProdPlace) {
+                            i.OEEWeek = match != null ? it.OEE_capped : (double?) null;
+                            i.OEEWeekGoal = it.OEEGoal;
                         }
                     }
                 }
 
-                using (enumerator = asyncServicesData[AsyncService.oeeShift].Get<OEEDTO>().GetEnumerator()) {
-                    while (enumerator.MoveNext()) {
-                        var it = enumerator.Current;
-
-                        var infoBarsOfProdPLace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
-                        if (infoBarsOfProdPLace.Count() != 0) {
-                            // Same rule as for the week: OEEShift becomes null when the machine
-                            // has no currentShift period, and the goal is still set.
-                            var match = periodKeys[PeriodAsl.currentShift].FirstOrDefault(i => i.ProdPlace_Id == it.ProdPlace_Id);
-                            //бывает, что currentShift у prodPlace нет, так как заказ был только-что начат
-                            foreach (var i in infoBarsOfProdPLace) {
-                                i.OEEShift = match != null ? it.OEE_capped : (double?) null;
-                                i.OEEShiftGoal = it.OEEGoal;
-                            }
+                foreach (var it in asyncServicesData[AsyncService.oeeShift].Get<OEEDTO>()) {
+                    var infoBarsOfProdPlace = result.Where(i => i.ProdPlaceId == it.ProdPlace_Id);
+                    if (infoBarsOfProdPlace.Count() != 0) {
+                        // Same rule as for the week: OEEShift becomes null when the machine
+                        // has no currentShift period, and the goal is still set.
+                        var match = periodKeys[PeriodAsl.currentShift].FirstOrDefault(i => i.ProdPlace_Id == it.ProdPlace_Id);
+                        //бывает, что currentShift у prodPlace нет, так как заказ был только-что начат
+                        foreach (var i in infoBarsOfProdPlace) {
+                            i.OEEShift = match != null ? it.OEE_capped : (double?) null;
+                            i.OEEShiftGoal = it.OEEGoal;
                         }
                     }
                 }
@@ -462,8 +452,7 @@ namespace ASLClient {
                 // Only the first collection in the response is used. Machines come only from
                 // stations with an active order and are sorted, so the same set gives the same id
                 // string and the same cache comparison each time.
-                var p = opStationsAsl.Data[0];
-                PPIds = p.OperatorStations.Where(x => x.HasActiveOrder)
+                PPIds = opStationsAsl.Data[0].OperatorStations.Where(x => x.HasActiveOrder)
                     .SelectMany(x => x.ProdPlaces.Select(y => y.ProdPlaceID))
                     .OrderBy(x => x)
                     .ToList();

@@ -40,7 +40,7 @@ namespace ASLClient.Mapper
         {
             if (aslArticle == null) return null;
 
-            var toReturn = new Article
+            return new Article
             {
                 OSesAttributes = ArticleOperatorStationAttributeMapper.Map(aslArticle.OSesAttributes),
                 CS = MapCS(aslArticle.CS),
@@ -62,8 +62,6 @@ namespace ASLClient.Mapper
                 Document = ArticleDocumentMapper.Map(aslArticle.Document),
                 DistributionFactor = aslArticle.DistributionFactor
             };
-
-            return toReturn;
         }
 
 
@@ -79,7 +77,7 @@ namespace ASLClient.Mapper
             if (aslArticle == null) return null;
 
             // Overridden articles carry no per-station attributes, so OSesAttributes stays null.
-            var toReturn = new Article
+            return new Article
             {
                 OSesAttributes = null, //OSesAttributes. Through "OverridenArticleDTO" mapping not allowed
                 CS = MapCS(aslArticle.CS),
@@ -101,8 +99,6 @@ namespace ASLClient.Mapper
                 Document = ArticleDocumentMapper.Map(aslArticle.Document),
                 DistributionFactor = aslArticle.DistributionFactor ?? 1
             };
-
-            return toReturn;
         }
 
         internal static List<Article> Map(this List<OverridenArticleDTO> list)
@@ -119,7 +115,7 @@ namespace ASLClient.Mapper
         {
             if (article == null) return null;
 
-            var toReturn = new ArticleDetailedDTO
+            return new ArticleDetailedDTO
             {
                 OSesAttributes = ArticleOperatorStationAttributeMapper.MapToAsl(article.OSesAttributes),
                 CS = MapCSToAsl(article.CS),
@@ -141,8 +137,6 @@ namespace ASLClient.Mapper
                 Document = ArticleDocumentMapper.MapToAsl(article.Document),
                 DistributionFactor = article.DistributionFactor,
             };
-
-            return toReturn;
         }
 
         internal static List<ArticleDetailedDTO> MapToAsl(this IEnumerable<Article> list)

@@ -12,14 +12,12 @@ namespace ASLClient.Mapper
     public static CsField Map(ASLCsField field)
     {
       // A null field maps to null rather than to an empty CsField.
-      var result = field != null ? new CsField
+      return field != null ? new CsField
       {
         Name = field.Name,
         Number = field.Number,
         Value = field.Value,
       } : null;
-      
-      return result;
     }
 
     public static System.Collections.Generic.List<CsField> Map(System.Collections.Generic.IEnumerable<ASLCsField> list)

@@ -164,10 +164,10 @@ namespace ASLClient.Mapper
         private static double GetAmountPerUnit(List<OrderInfoDetailedDTO> orderData, long orderId)
         {
             // The lookup matches on order id; the first match wins when ids repeat.
-            var amountPerUnit = orderData?.FirstOrDefault(o => o.Order_Id == orderId);
-            if (amountPerUnit != null && amountPerUnit.AmountPerUnit != 0)
+            var order = orderData?.FirstOrDefault(o => o.Order_Id == orderId);
+            if (order != null && order.AmountPerUnit != 0)
             {
-                return amountPerUnit.AmountPerUnit;
+                return order.AmountPerUnit;
             }
 
             return 1;

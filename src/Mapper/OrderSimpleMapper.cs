@@ -52,8 +52,7 @@ namespace ASLClient.Mapper
         /// </summary>
         public static List<OrderSimple> Map(this IEnumerable<OrderInfoDTO> orders)
         {
-            var orderList = orders?.Select(Map).ToList();
-            return orderList ?? new List<OrderSimple>();
+            return orders?.Select(Map).ToList() ?? new List<OrderSimple>();
         }
     }
 }
