@@ -14,8 +14,8 @@ namespace ASLClient
         /// A call is retried when it throws, returns no response, or returns a response whose
         /// ResponseInfo is not successful. Retry(2) allows at most three attempts in total.
         /// </summary>
-        private static Polly.ISyncPolicy<ResultWithClient> RetryPolicy { get; } =
-            Polly.Policy
+        private static ISyncPolicy<ResultWithClient> RetryPolicy { get; } =
+            Policy
                 .Handle<Exception>()
                 .OrResult<ResultWithClient>(result => result.Response == null || !result.Response.ResponseInfo.IsSuccess)
                 .Retry(2,

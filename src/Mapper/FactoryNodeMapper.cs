@@ -18,8 +18,8 @@ namespace ASLClient.Mapper
     /// <summary>
     /// Null input yields null. Overload resolution on the element type picks the per-level mapper.
     /// </summary>
-    public static System.Collections.Generic.List<BRATAFEN.BL.Common.Classes.SiteNode> Map(
-            this System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.SiteNode> nodes)
+    public static List<BRATAFEN.BL.Common.Classes.SiteNode> Map(
+            this IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.SiteNode> nodes)
     {
       return nodes?.MapList(Map);
     }
@@ -47,8 +47,8 @@ namespace ASLClient.Mapper
       return target;
     }
 
-    public static System.Collections.Generic.List<BRATAFEN.BL.Common.Classes.DepartmentNode> Map(
-            System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.DepartmentNode> nodes)
+    public static List<BRATAFEN.BL.Common.Classes.DepartmentNode> Map(
+            IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.DepartmentNode> nodes)
     {
       return nodes?.MapList(Map);
     }
@@ -73,8 +73,8 @@ namespace ASLClient.Mapper
       return target;
     }
 
-    public static System.Collections.Generic.List<BRATAFEN.BL.Common.Classes.OperatorStationNode> Map(
-            System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.OperatorStationNode> nodes)
+    public static List<BRATAFEN.BL.Common.Classes.OperatorStationNode> Map(
+            IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.OperatorStationNode> nodes)
     {
       return nodes?.MapList(Map);
     }
@@ -99,8 +99,8 @@ namespace ASLClient.Mapper
       return target;
     }
 
-    public static System.Collections.Generic.List<BRATAFEN.BL.Common.Classes.ProdplaceNode> Map(
-            System.Collections.Generic.IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.ProdPlaceNode> nodes)
+    public static List<BRATAFEN.BL.Common.Classes.ProdplaceNode> Map(
+            IEnumerable<ASL.Services.Services.FactoryStructure.Nodes.ProdPlaceNode> nodes)
     {
       return nodes?.MapList(Map);
     }
